@@ -1,0 +1,40 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class AccrossThreadHelper : MonoSingleton<AccrossThreadHelper>
+{
+    private List<AccrossThreadFunc> delegateList;
+
+    private void Start()
+    {
+        delegateList = new List<AccrossThreadFunc>();
+        StartCoroutine(Done());
+    }
+
+    /// <summary>
+    /// Runs queued delegates on the main thread about every 0.1 s, then clears the queue.
+    /// </summary>
+    private IEnumerator Done()
+    {
+        while (true)
+        {
+            if (delegateList.Count > 0)
+            {
+                foreach (AccrossThreadFunc item in delegateList)
+                {
+                    item.Invoke();
+                }
+                delegateList.Clear();
+            }
+            yield return new WaitForSeconds(0.1f);
+        }
+    }
+
+    public delegate void AccrossThreadFunc();
+    public void AddDelegate(AccrossThreadFunc func)
+    {
+        // The list is created in Start, so calling this before Start runs throws.
+        delegateList.Add(func);
+    }
+}

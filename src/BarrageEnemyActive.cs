@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base type for enemy behaviours.
+/// </summary>
+public class BarrageEnemyActive : MonoBehaviour {
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using Game;
+using UnityEngine;
+
+public class GoodManager : MonoSingleton<GoodManager>
+{
+    /// <summary>
+    /// Uses one of item gid. Returns true only if the player owns it, and decrements only the first
+    /// matching entry.
+    /// </summary>
+    public bool UseGood(int gid)
+    {
+        bool isDelete = false;
+        bool flag = false;
+        PlayerGoodData playerGoodData = null;
+        PlayerInfo player = GameManager.Instance.playerInfo;
+        // For gid 0 the prompt is shown even when the player owns none of that item.
+        if (gid == 0)//拖延症 
+        {
+            GoodsGetRootActive.Instance.ShowLazyingGood();//成功偷懒
+        }
+        foreach (PlayerGoodData goodData in player.playerGoodDatas)
+        {
+            if (goodData.goodData.gid == gid)
+            {
+                playerGoodData = goodData;
+                goodData.count--;//该道具使用一次
+                flag = true;
+                if(goodData.count <= 0)//道具用完后移除
+                    isDelete = true;
+                break;
+            }
+        }
+
+        // Removal happens after the loop, because changing the list inside foreach would throw.
+        if (isDelete)
+        {
+            player.playerGoodDatas.Remove(playerGoodData);
+        }
+        return flag;
+    }
+
+}
