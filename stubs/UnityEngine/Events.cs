@@ -1,0 +1,55 @@
+// Stand-in for the Unity engine: UnityEvent and its listeners.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+        internal abstract UnityEventBase Copy();
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray())
+            {
+                try { call(); } catch (Exception e) { Debug.LogException(e); }
+            }
+        }
+        internal override UnityEventBase Copy()
+        {
+            UnityEvent copy = (UnityEvent)MemberwiseClone();
+            copy.listeners = new List<UnityAction>(listeners);
+            return copy;
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+            {
+                try { call(arg0); } catch (Exception e) { Debug.LogException(e); }
+            }
+        }
+        internal override UnityEventBase Copy()
+        {
+            UnityEvent<T0> copy = (UnityEvent<T0>)MemberwiseClone();
+            copy.listeners = new List<UnityAction<T0>>(listeners);
+            return copy;
+        }
+    }
+}
