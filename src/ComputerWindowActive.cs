@@ -1,17 +1,34 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Base window that toggles its root; subclasses extend Open and Close.
+/// 电脑窗口
 /// </summary>
-public class ComputerWindowActive : MonoBehaviour
+public abstract class ComputerWindowActive : MonoBehaviour
 {
-    public GameObject root;
+    // 窗口 icon
+    public Text title;
+    public Image icon;
+    public ComputerRootActive computerRootActive;
+
     public virtual void Open()
     {
-        root.SetActive(true);
+        gameObject.SetActive(true);
+    }
+
+    public virtual void FreshWindow(Sprite sprite, string title)
+    {
+        icon.sprite = sprite;
+        this.title.text = title;
     }
     public virtual void Close()
     {
-        root.SetActive(false);
+        // The computer root is told first, while this window is still active, and then the window
+        // is hidden.
+        computerRootActive.CloseWindow();
+        gameObject.SetActive(false);
     }
+
+
+
 }

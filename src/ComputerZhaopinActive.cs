@@ -1,51 +1,48 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Job panel: a post whose date has passed goes to the interview view first; otherwise posts fill
-/// the slots.
-/// </summary>
+
 public class ComputerZhaopinActive : MonoBehaviour
 {
-    public ComputerPostActive[] computerPostActives;
-    DateData dateData;
-    public ComputerInterviewActive computerInterviewActive;
+    private List<PostData> postDatas;
+    public ComputerSendjianliRootActive computerSendjianliRootActive;
+    public UnityEngine.UI.Text[] texts;
     public void Show()
     {
-        if(dateData == null)
-        {
-            dateData = MonoSingleton<GameManager>.Instance.worldData.dateData;
-        }
-        bool hasSome = false;
-        foreach (var item in MonoSingleton<PostManager>.Instance.postDatas)
-        {
-            // A negative SubDays result takes the interview path and stops at the first such post.
-            if (dateData.SubDays(item.date) < 0)
-            {
-                hasSome = true;
-                computerInterviewActive.Show(item);
-                break;
-            }
-        }
-        if (!hasSome)
-        {
-            for (int i = 0; i < computerPostActives.Length; i++)
-            {
-                // Slots past the post count keep whatever they showed before.
-                if (i >= MonoSingleton<PostManager>.Instance.postDatas.Count)
-                {
-                    break;
-                }
-                {
-                    computerPostActives[i].Show(MonoSingleton<PostManager>.Instance.postDatas[i]);
-                }
-            }
-        }
         gameObject.SetActive(true);
+
+        // 加载岗位数据
+        postDatas = SourceManager.LoadPost();
+
+        int count = 0;
+        // Each text shows the posting at the same index, so LoadPost must return at least as many
+        // postings as there are texts.
+        foreach(var t in texts)
+        {
+            t.text = postDatas[count].companyName + "职位需求：" + postDatas[count].postName + " 薪酬：" + postDatas[count].pay;
+            count++;
+        }
     }
 
     public void Close()
     {
         gameObject.SetActive(false);
+    }
+
+    private bool AbilityJudge(string ability)
+    {
+
+        return true;
+    }
+
+    /// <summary>
+    /// index refers to the list loaded by the last Show, so Show must run before any click.
+    /// </summary>
+    public void CompanyClick(int index)
+    {
+
+        computerSendjianliRootActive.Show(postDatas[index]);
+        
+
     }
 }

@@ -1,5 +1,3 @@
-using Components;
-using Game;
 using System.Collections.Generic;
 using UnityEngine;
 

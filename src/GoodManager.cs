@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Game;
 using UnityEngine;
 
 public class GoodManager : MonoSingleton<GoodManager>

@@ -156,6 +156,18 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 	}
 
 	/// <summary>
+	/// Queues a "used" notice for item 0 (拖延症). GoodManager.UseGood(0) calls it whether or not
+	/// the player owns one.
+	/// </summary>
+	public void ShowLazyingGood()
+	{
+		GoodData goodData = SourceManager.LoadGood(0);
+		GetGoodsMessageData getGoodsMessageData = new GetGoodsMessageData(goodData.name, goodData.image_id, 1);
+		getGoodsMessageData.isGet = false;
+		ShowGetMessage(getGoodsMessageData);
+	}
+
+	/// <summary>
 	/// Applies one item's effect by gid; unknown gids do nothing.
 	/// </summary>
 	private void GoodHandle(int gid)

@@ -109,7 +109,7 @@ public class UpRootActive : MonoSingleton<UpRootActive>
 	public void FreshCharacter()
 	{
 		PlayerInfo playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
-		personShowActive.Show(playerInfo.sex, playerInfo.hair_id, playerInfo.cloth_id, playerInfo.pant_id, is_show_float: true);
+		personShowActive.Show(playerInfo.sex, playerInfo.hair_id, playerInfo.cloth_id, playerInfo.pant_id, ismask: true);
 		person_name.text = playerInfo.name;
 		DateData dateData = MonoSingleton<GameManager>.Instance.worldData.dateData;
 		// Two terms per school year. Terms past 8 match no case and keep the last year label.

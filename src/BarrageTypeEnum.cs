@@ -1,0 +1,5 @@
+public enum BarrageTypeEnum
+{
+    normal,
+    exam
+}

@@ -1,0 +1,5 @@
+public enum EventEnum
+{
+    normal,
+    person
+}

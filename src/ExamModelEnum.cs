@@ -1,0 +1,4 @@
+public enum ExamModelEnum
+{
+    help_zuobi
+}

@@ -1,0 +1,9 @@
+public enum IdentityEnum
+{
+    normal,
+    instructor,
+    monitor,
+    roommate,
+    shezhang,
+    teacher
+}

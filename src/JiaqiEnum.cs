@@ -1,0 +1,7 @@
+public enum JiaqiEnum
+{
+    none,
+    hanjia,
+    shujia,
+    jiakuai
+}

@@ -1,0 +1,9 @@
+public enum NoticeEnum
+{
+    success,
+    fail,
+    hanjia,
+    shujia,
+    ability,
+    love
+}

@@ -1,0 +1,10 @@
+public enum PlanEnum
+{
+    normal,
+    all,
+    shangke,
+    jiaqi,
+    shujia,
+    hanjia,
+    three
+}

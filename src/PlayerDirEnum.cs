@@ -1,0 +1,6 @@
+public enum PlayerDirEnum
+{
+    none,
+    left,
+    right
+}

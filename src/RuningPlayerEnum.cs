@@ -1,0 +1,6 @@
+public enum RuningPlayerEnum
+{
+    run,
+    jump,
+    hua
+}

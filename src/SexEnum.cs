@@ -1,0 +1,6 @@
+public enum SexEnum
+{
+    boy,
+    girl,
+    male
+}
