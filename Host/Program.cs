@@ -34,7 +34,7 @@ public static class Program
     {
         foreach (Text text in Engine.Components().OfType<Text>().Where(t => t.gameObject.activeInHierarchy).ToList())
         {
-            if (shown.TryGetValue(text, out string before) && before == text.text) continue;
+            if (shown.TryGetValue(text, out string before) && before == text.text || text.text == null) continue;
             shown[text] = text.text;
             Console.WriteLine(Scene.PathOf(text) + ": " + text.text.Replace("\n", "\\n"));
         }
