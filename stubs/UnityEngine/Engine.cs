@@ -16,15 +16,18 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         static bool loading;
+        static List<Component> pending = new List<Component>();
 
         /// <summary>Objects made between BeginLoad and EndLoad wake together at EndLoad, as in a scene load.</summary>
         public static void BeginLoad() { loading = true; }
         public static void EndLoad()
         {
             loading = false;
-            foreach (GameObject go in objects.ToList())
+            List<Component> made = pending;
+            pending = new List<Component>();
+            foreach (Component c in made)
             {
-                if (go.activeInHierarchy) Wake(go);
+                if (c.gameObject.activeInHierarchy) Wake(c);
             }
         }
 
@@ -67,7 +70,8 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            if (!loading && c.gameObject.activeInHierarchy) Wake(c);
+            if (loading) pending.Add(c);
+            else if (c.gameObject.activeInHierarchy) Wake(c);
         }
 
         static void Wake(GameObject go)
@@ -184,8 +188,7 @@ namespace UnityEngine
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
             }
             copy.transform.SetParent(parent, false);
-            loading = wasLoading;
-            if (!loading && copy.activeInHierarchy) ActiveChanged(copy, true);
+            if (!wasLoading) EndLoad();
             return copy;
         }
 
