@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,6 +14,26 @@ public abstract class Game
 {
     protected readonly string dataFolder;
 
+    /// <summary>The README's session: a new game through character creation into the game screen.</summary>
+    public static readonly string[] NewGameLines =
+    {
+        "StartButtonRootActive.buttons[0].button",
+        "SexMadeRootActive.EnsureSex",
+        "NameMadeRootAcitve.nameInput 小明",
+        "NameMadeRootAcitve.EnSureName",
+        "PropertyMadeRootActive.ChangeGift 1",
+        "PropertyMadeRootActive.Ensure",
+        "ProfessionSingleActive.text 星海大学",
+        "ProfessionSingleActive.OnPointerClick",
+        "ProfessionRootActive.EnSure",
+        "ProfessionSingleActive.text 软件学院",
+        "ProfessionSingleActive.OnPointerClick",
+        "ProfessionRootActive.EnSure",
+        "ProfessionActive.professionSingleActives[1].OnPointerClick",
+        "ProfessionRootActive.EnSure",
+        "AdmissionRootActive.OnClick 1",
+    };
+
     protected Game()
     {
         dataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
@@ -20,5 +42,24 @@ public abstract class Game
         PlayerPrefs.DeleteAll();
         Scene.Load();
         Engine.Run(1);
+    }
+
+    protected static void Do(params string[] lines)
+    {
+        foreach (string line in lines) Scene.Do(line);
+    }
+
+    protected static T Get<T>() where T : Component { return Scene.Get<T>(); }
+
+    protected static WorldData World { get { return Get<GameManager>().worldData; } }
+
+    protected static PlayerInfo Player { get { return World.playerInfo; } }
+
+    protected static void NewGame() { Do(NewGameLines); }
+
+    /// <summary>The texts of a scene object and its children, joined, for checking what is shown.</summary>
+    protected static string Shown(Component root)
+    {
+        return string.Join("|", root.GetComponentsInChildren<Text>(true).Select(t => t.text));
     }
 }
