@@ -105,7 +105,13 @@ public class CommunityRootActive : MonoBehaviour
     }
     public void Close()
     {
-        this.gameObject.SetActive(false);
+        // Leaving without joining hands the deck on, as Join does.
+        if(action != null)
+        {
+            action.Invoke();
+        }
+        root.SetActive(false);
+        mask.SetActive(false);
     }
     /// <summary>
     /// Replaces the player's club, posts a welcome message dated "1月" and adds the club's two

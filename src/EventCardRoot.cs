@@ -446,10 +446,12 @@ public class EventCardRoot : MonoBehaviour
         StopAllCoroutines();
 
         // 下面处理 结算和发现事件
+        int before = MonoSingleton<GameManager>.Instance.worldData.dateData.mouth;
         timeRootActive.ChangeTime();
 
         // 处理反思相关
         int mouth = MonoSingleton<GameManager>.Instance.worldData.dateData.mouth;
+        calendarRootActive.Flip(before, mouth);
         // Months 1 and 7 open the reflection view.
         if (mouth == 1|| mouth ==7)
         {

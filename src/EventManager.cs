@@ -895,6 +895,8 @@ public static class EventManager
             {
                 worldData.playerInfo.identity = "班长";
                 MonoSingleton<NoticeRootActive>.Instance.Show("成为 班长");
+                // The class meeting plays the won election's vote over the deck.
+                eventCardRoot.gatherRootActive.Show(SourceManager.LoadGatherData("banzhang"));
                 MonoSingleton<UpRootActive>.Instance.FreshHuodong();
                 worldData.messageDatas.Add(new MessageData("导员", "恭喜你成为班长了,一定要安排好时间,对同学们负责。", "1月"));
             }

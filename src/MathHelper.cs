@@ -102,7 +102,8 @@ public static class MathHelper
         AbilityData abilityData = GameManager.Instance.worldData.playerInfo.abilityData;
         float probase = abilityData.probase / 100.0f;
         abilityData.knowage += (probase * (abilityData.knowage_all - abilityData.knowage));
-        return (int)(100.0f * (abilityData.knowage / abilityData.knowage_all));
+        // At a term's start nothing is to be learnt yet (knowage_all 0), so completion stays 0.
+        return abilityData.knowage_all == 0 ? 0 : (int)(100.0f * (abilityData.knowage / abilityData.knowage_all));
     }
 
     /// <summary>

@@ -105,6 +105,9 @@ public class PaperRoot : MonoBehaviour
                 MonoSingleton<GameManager>.Instance.playerInfo.money -= 298;
                 MonoSingleton<UpRootActive>.Instance.money.Fresh(MonoSingleton<GameManager>.Instance.playerInfo.money);
                 MonoSingleton<GameManager>.Instance.playerInfo.looks += 5;
+                // The top bar shows the status copy of looks, so that copy rises too.
+                EventManager.FreshLooks(5);
+                MonoSingleton<UpRootActive>.Instance.looks.Fresh(MonoSingleton<GameManager>.Instance.playerInfo.statusData.looks);
                 MonoSingleton<NoticeRootActive>.Instance.ShowAbility("魅力 提升");
             }
             else

@@ -80,8 +80,8 @@ public class SelectRootActive : MonoSingleton<SelectRootActive>
 
     public void Appear()
     {
-        // For example, grade 420 shows as 分数：420(500).
-        grade_text.text = "分数："+ GameManager.Instance.playerInfo.gradeData.grade+ "(500)";
+        // For example, a 考研 score of 420 shows as 分数：420(500).
+        grade_text.text = "分数："+ GameManager.Instance.playerInfo.kaoyanScore+ "(500)";
         root.SetActive(true);
         trigger_image.SetActive(true);
     }
