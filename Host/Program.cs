@@ -13,6 +13,8 @@ public static class Program
     public static int Main()
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
+        // Posts to the confession wall and tree hole go to this machine unless the variable names another endpoint.
+        if (Environment.GetEnvironmentVariable("NETMANAGER_ENDPOINT") == null) Environment.SetEnvironmentVariable("NETMANAGER_ENDPOINT", "127.0.0.1:4466");
         bool quit = false;
         UnityEngine.Application.quitting += () => quit = true;
         Dictionary<Text, string> shown = new Dictionary<Text, string>();

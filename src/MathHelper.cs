@@ -527,7 +527,8 @@ public static class MathHelper
         // ability has the form "name,minutes;name,minutes". Every listed skill must meet its
         // minimum. Unknown names are skipped, and an empty string passes. int.Parse throws on a
         // non-numeric minimum. temp[1] is read only for a known name, so a known name without a
-        // comma throws.
+        // comma throws. The interview's "name:level" entries (EventManager, card 2000) share the
+        // string and are skipped here as unknown names, as "name,minutes" entries are there.
         string[] abilities = postData.ability.Split(';');
         foreach (string ability in abilities)
         {
