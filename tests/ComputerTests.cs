@@ -69,7 +69,7 @@ public class ComputerTests : Game
     {
         NewGame();
         Player.abilityData.code_time = 240;
-        Do("SceneComputerActive.OnClick", "ComputerRootActive.OptionOnClick 2", "ComputerZhaopinActive.texts 8", "ComputerNetWindow.OnClick 2");
+        Do("SceneComputerActive.OnClick", "ComputerRootActive.OptionOnClick 2", "ComputerNetWindow.OnClick 2");
         int index = Array.FindIndex(Get<ComputerZhaopinActive>().texts, t => t.text.StartsWith("星火科技职位需求：软件工程师"));
 
         Do("ComputerZhaopinActive.CompanyClick " + index, "ComputerSendjianliRootActive.SendJianli");
