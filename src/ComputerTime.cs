@@ -2,9 +2,12 @@ using System;
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
+using UnityEngine.UI;
 
 public class ComputerTime : MonoBehaviour
 {
+    public Text text;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -14,7 +17,8 @@ public class ComputerTime : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        DateData dateData = MonoSingleton<GameManager>.Instance.worldData.dateData;
+        text.text = "第" + dateData.term + "学期 " + dateData.mouth + "月";
     }
     /// <summary>
     /// Reads time from the daytime service on TCP port 13; falls back to local time on any failure.

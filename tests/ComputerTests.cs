@@ -16,6 +16,9 @@ public class ComputerTests : Game
 
         Assert.Equal("1条未读消息", Get<ComputerMessageWindow>().message.text);
         Assert.Equal("1", Get<SceneComputerActive>().text.text);
+        ComputerTime time = Get<ComputerTime>();
+        Do("wait 1");
+        Assert.Equal("第1学期 9月", time.text.text);
 
         Do("ComputerMessageWindow.ShowMessage");
         Assert.Contains("欢迎大家入学", Get<ComputerMessageWindow>().message.text);
