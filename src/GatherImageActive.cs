@@ -19,6 +19,7 @@ public class GatherImageActive : MonoBehaviour
         if(z == Vector3.zero)
             z = transform.localPosition;
         transform.localPosition = z;
+        text.text = ss;
         StopAllCoroutines();
         StartCoroutine(ShowCor(ss));
     }

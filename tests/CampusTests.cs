@@ -257,6 +257,7 @@ public class CampusTests : Game
 
         Do("GatherRootActive.OnClick 1", "GatherRootActive.OnClick 0", "GatherRootActive.OnClick 1");
         Assert.Equal(80, Get<GatherSliderActive>().slider.value);
+        Assert.Contains(gather.gatherImageActives, i => i.text.text == "30");
         Assert.False(gather.root.activeSelf);
     }
 
