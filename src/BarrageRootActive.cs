@@ -187,7 +187,7 @@ public class BarrageRootActive : MonoSingleton<BarrageRootActive>
             }
             else
             {
-                MonoSingleton<TGManager>.Instance.ShowAds("YOUR_AD_PLACEMENT_ID");
+                MonoSingleton<TGManager>.Instance.ShowAds("YOUR_BARRAGE_SCENE_ID");
             }
         }
         if (index == 2)

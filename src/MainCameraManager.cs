@@ -40,9 +40,11 @@ public class MainCameraManager : MonoSingleton<MainCameraManager>
 
     public void ShowSubsideEffect()
     {
+        subsideSceneEffect.Show();
     }
     public void StopSubSideEffect()
     {
+        subsideSceneEffect.Close();
     }
     /// <summary>
     /// Unlike the other effects, this one is not enabled here. It relies on the component's current
