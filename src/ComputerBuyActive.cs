@@ -65,7 +65,7 @@ public class ComputerBuyActive : MonoBehaviour
         }
         else
         {
-            MonoSingleton<TGManager>.Instance.ShowAds("YOUR_AD_UNIT_ID", () =>
+            MonoSingleton<TGManager>.Instance.ShowAds("YOUR_CUT_PRICE_SCENE_ID", () =>
             {
                 BuyByAdsCallback();
             });

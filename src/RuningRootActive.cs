@@ -175,7 +175,7 @@ public partial class RuningRootActive : MonoSingleton<RuningRootActive>
         }
         else
         {
-            MonoSingleton<TGManager>.Instance.ShowAds("YOUR_AD_UNIT_ID");
+            MonoSingleton<TGManager>.Instance.ShowAds("YOUR_RUNNING_SCENE_ID");
         }
     }
 
