@@ -105,4 +105,16 @@ public class BarrageTests : Game
         barrage.StartFight(BarrageTypeEnum.normal);
         Assert.Equal(0, barrage.barrageEnemyData.level);
     }
+
+    [Fact]
+    public void SubsideEffectDistortsTheScreenAndStops()
+    {
+        SubsideSceneEffect subside = Get<MainCameraManager>().GetComponent<SubsideSceneEffect>();
+        Do("MainCameraManager.ShowSubsideEffect");
+        Assert.True(subside.enabled);
+        Assert.InRange(subside.mmm.GetFloat("_cubicDistortion"), 0.89f, 0.9f);
+        Do("MainCameraManager.StopSubSideEffect");
+        Assert.False(subside.enabled);
+        Assert.Equal(0f, subside.mmm.GetFloat("_cubicDistortion"));
+    }
 }
