@@ -27,11 +27,11 @@ public class ChatManager : MonoSingleton<ChatManager>
     public void ThrowChat()
     {
         //初始化
-        if(playerInfo == null)
+        if(playerInfo != GameManager.Instance.playerInfo)
         {
             playerInfo = GameManager.Instance.playerInfo;
         }
-        if(worldData == null)
+        if(worldData != GameManager.Instance.worldData)
         {
             worldData = GameManager.Instance.worldData;
         }
@@ -281,11 +281,11 @@ public class ChatManager : MonoSingleton<ChatManager>
     /// <returns></returns>
     private int ChatJudge()
     {
-        if (worldData == null)
+        if (worldData != GameManager.Instance.worldData)
         {
             worldData = GameManager.Instance.worldData;
         }
-        if (playerInfo == null)
+        if (playerInfo != GameManager.Instance.playerInfo)
         {
             playerInfo = GameManager.Instance.playerInfo;
         }
@@ -507,7 +507,7 @@ public class ChatManager : MonoSingleton<ChatManager>
     /// </summary>
     private void FreshOption(string option1, string option2)
     {
-        if(playerInfo == null)
+        if(playerInfo != GameManager.Instance.playerInfo)
         {
             playerInfo = GameManager.Instance.playerInfo;
         }

@@ -123,6 +123,8 @@ public class ChatPersonRootActive : MonoBehaviour
         back_button.SetActive(false);
         isShow = true;
         Fresh();
+        // A new or loaded game brings a new person list, whose rows are filled afresh.
+        isInit = isInit && personDatas == MonoSingleton<GameManager>.Instance.worldData.personDatas;
         personDatas = MonoSingleton<GameManager>.Instance.worldData.personDatas;
         // Content height is one row plus one interval per person, e.g. 10 people at a 100 interval
         // with 90 high rows give 1090.

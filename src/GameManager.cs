@@ -53,11 +53,12 @@ public class GameManager : MonoSingleton<GameManager>
 
     public void LoadGame()
     {
-        saveData = SourceManager.LoadSaveData();
+        SaveData saveData = SourceManager.LoadSaveData();
         // With no save found, the method returns before touching any state, and isGameing keeps
         // its previous value.
         if (saveData == null)
             return;
+        this.saveData = saveData;
         achievementUnLockData = LoadAchievementUnlockData();
         worldData = saveData.worldData;
         // The player is taken from the loaded world, which keeps the world and player pointing at

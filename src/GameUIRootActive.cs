@@ -6,6 +6,8 @@ public class GameUIRootActive : MonoBehaviour
 
 	public CharacterMadeRootActive characterMadeRootActive;
 
+	public StartShowRootActive startShowRootActive;
+
 	public GameSceneRootActive gameSceneRootActive;
 
 	/// <summary>
@@ -15,7 +17,7 @@ public class GameUIRootActive : MonoBehaviour
 	{
 		Show(delegate
 		{
-			characterMadeRootActive.StartCharacterMade();
+			startShowRootActive.Show();
 		});
 	}
 

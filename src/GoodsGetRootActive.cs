@@ -92,7 +92,7 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 	/// </summary>
 	public void AddGoods(int gid, int num)
 	{
-		if (playerInfo == null)
+		if (playerInfo != MonoSingleton<GameManager>.Instance.playerInfo)
 		{
 			playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
 		}
@@ -121,7 +121,7 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 
 	public void AddGoods(GoodData goodData, int num)
 	{
-		if (playerInfo == null)
+		if (playerInfo != MonoSingleton<GameManager>.Instance.playerInfo)
 		{
 			playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
 		}

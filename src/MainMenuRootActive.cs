@@ -11,12 +11,13 @@ public class MainMenuRootActive : MonoBehaviour {
     public HistoryRootActive historyRootActive;
 
     /// <summary>
-    /// Show is called once on Start; the blink coroutine is not started by it.
+    /// Show is called once on Start and starts the blink.
     /// </summary>
     private void Start() {
         Show();
     }
     public void Show() {
+        StartCoroutine(ShowCor());
     }
 
     /// <summary>
@@ -33,6 +34,8 @@ public class MainMenuRootActive : MonoBehaviour {
     }
 
     public void DisShow() {
+        StopAllCoroutines();
+        start_image.sprite = sprite_off;
     }
     public void ShowHistory() {
         historyRootActive.Show();

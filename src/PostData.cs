@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Not marked Serializable, so Unity's serializer skips PostData items inside PlayerInfo.postDatas.
-/// </summary>
+[System.Serializable]
 public class PostData
 {
     public int id;

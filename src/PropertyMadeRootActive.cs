@@ -69,6 +69,7 @@ public class PropertyMadeRootActive : MonoBehaviour {
 
         // The status looks are copied from the base looks when properties are confirmed.
         MonoSingleton<GameManager>.Instance.playerInfo.statusData.looks = MonoSingleton<GameManager>.Instance.playerInfo.looks;
+        MonoSingleton<GameManager>.Instance.playerInfo.gift = gifts[cur_index];
 
         person_image.SetActive(false);
 

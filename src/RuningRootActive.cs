@@ -29,11 +29,11 @@ public partial class RuningRootActive : MonoSingleton<RuningRootActive>
 
     public void StartRuning()
     {
-        if (worldData == null)
+        if (worldData != MonoSingleton<GameManager>.Instance.worldData)
         {
             worldData = MonoSingleton<GameManager>.Instance.worldData;
         }
-        if (playerInfo == null)
+        if (playerInfo != MonoSingleton<GameManager>.Instance.playerInfo)
         {
             playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
         }

@@ -447,8 +447,7 @@ public static class SourceManager
 
 	static void LogEvent (int id)
 	{
-		// Bound to the world's event log on the first call and kept from then on; a different
-		// worldData loaded later would still log into this list.
+		// Bound to the current world's event log by LoadEvent.
 		if (event_ids == null) {
 			event_ids = MonoSingleton<GameManager>.Instance.worldData.event_ids;
 		}
@@ -460,6 +459,7 @@ public static class SourceManager
 		// Stored before any Judge call, because EventNoeventJudge reads this static list rather
 		// than taking it as a parameter.
 		SourceManager.ids = ids;
+		event_ids = worldData.event_ids;
 		if (eventXml == null) {
 			eventXml = LoadXml ("XML/Event/event");
 		}

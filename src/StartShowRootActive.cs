@@ -38,5 +38,7 @@ public class StartShowRootActive : MonoBehaviour
                 yield return new WaitForSeconds(0.02f);
             }
         }
+        // The opening lines lead into character creation.
+        characterMadeRootActive.StartCharacterMade();
     }
 }

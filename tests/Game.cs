@@ -18,6 +18,7 @@ public abstract class Game
     public static readonly string[] NewGameLines =
     {
         "StartButtonRootActive.buttons[0].button",
+        "wait 1",
         "SexMadeRootActive.EnsureSex",
         "NameMadeRootAcitve.nameInput 小明",
         "NameMadeRootAcitve.EnSureName",
