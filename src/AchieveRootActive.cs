@@ -22,11 +22,8 @@ public class AchieveRootActive : MonoBehaviour
 
     public void Show()
     {
-        if(achievementUnLockData == null)
-        {
-            // The unlock data is loaded once and the cached copy is reused on later opens.
-            achievementUnLockData = MonoSingleton<GameManager>.Instance.LoadAchievementUnlockData();
-        }
+        // Loaded on every open, so unlocks saved since the last open are listed.
+        achievementUnLockData = MonoSingleton<GameManager>.Instance.LoadAchievementUnlockData();
         // Slider runs 0 to 100, e.g. 3 unlocked of 12 entries gives 25.
         complier_slider.value = 100 * ((float)achievementUnLockData.unlockId.Count / (float)achieveSingleActives.Length);
         // Entries map to ids from 1 upward in array order, so the array order must match the

@@ -20,6 +20,11 @@ public class ClassmateRootActive : MonoBehaviour
 
     public void Show()
     {
+        worldData = MonoSingleton<GameManager>.Instance.worldData;
+        // The classmates lead worldData.personDatas; one page per full set of slots.
+        max_pages = (worldData.classmate_count + classmateSingleActives.Length - 1) / classmateSingleActives.Length;
+        StopAllCoroutines();
+        StartCoroutine(ShowCor());
     }
     IEnumerator ShowCor()
     {
@@ -52,6 +57,20 @@ public class ClassmateRootActive : MonoBehaviour
     }
     public void FreshClassmates()
     {
+        num_text.text = (number + 1) + "/" + max_pages;
+        for (int i = 0; i < classmateSingleActives.Length; i++)
+        {
+            int index = number * classmateSingleActives.Length + i;
+            if (index < worldData.classmate_count)
+            {
+                classmateSingleActives[i].gameObject.SetActive(true);
+                classmateSingleActives[i].Show(worldData.personDatas[index]);
+            }
+            else
+            {
+                classmateSingleActives[i].Close();
+            }
+        }
     }
     public void Close()
     {

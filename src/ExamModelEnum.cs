@@ -1,4 +1,5 @@
 public enum ExamModelEnum
 {
+    normal,
     help_zuobi
 }

@@ -107,6 +107,7 @@ public class GameManager : MonoSingleton<GameManager>
         EndingData endingData = new EndingData();
         endingData.player_name = playerInfo.name;
         endingData.player_sid = playerInfo.sid;
+        endingData.sex = playerInfo.sex;
         endingData.school_name = playerInfo.school_name;
         endingData.profession = playerInfo.profession;
         endingData.cloth_id = playerInfo.cloth_id;

@@ -15,7 +15,8 @@ public class HistoryRootActive : MonoBehaviour {
         root.SetActive(true);
 
         // Slots are filled in order from the saved endings; extra slots are hidden.
-        List<EndingData> endingDatas = SourceManager.LoadEndingDatas();
+        // No endings file yet reads as no endings, as GameEnding treats it.
+        List<EndingData> endingDatas = SourceManager.LoadEndingDatas() ?? new List<EndingData>();
         int i = 0;
         bool isShowButton = true;
         foreach (var item in historySingleActives) {

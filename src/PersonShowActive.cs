@@ -39,13 +39,13 @@ public class PersonShowActive : MonoBehaviour
     }
 
     /// <summary>
-    /// Sprite names take the form part_b_id for male and part_g_id otherwise. Male with hair 3
+    /// Sprite names take the form part_b_id for boys and part_g_id otherwise. A boy with hair 3
     /// gives "hair_b_3".
     /// </summary>
     public void Show(SexEnum sex,int hair_id,int cloth_id,int pant_id,bool ismask)
     {
         string hairId, clothId, pantId;
-        if (sex == SexEnum.male)
+        if (sex == SexEnum.boy)
         {
             hairId = "hair_b_" + hair_id.ToString();
             clothId = "cloth_b_" + cloth_id.ToString();
@@ -80,7 +80,7 @@ public class PersonShowActive : MonoBehaviour
     private string GetHairId(PersonData personData)
     {
         string hairId = string.Empty;
-        if (personData.sex == SexEnum.male)
+        if (personData.sex == SexEnum.boy)
         {
             hairId = "hair_b_" + personData.hair_id.ToString();
         }
@@ -94,7 +94,7 @@ public class PersonShowActive : MonoBehaviour
     private string GetClothId(PersonData personData)
     {
         string clothId = string.Empty;
-        if (personData.sex == SexEnum.male)
+        if (personData.sex == SexEnum.boy)
         {
             clothId = "cloth_b_" + personData.cloth_id.ToString();
         }
@@ -109,7 +109,7 @@ public class PersonShowActive : MonoBehaviour
     private string GetPantId(PersonData personData)
     {
         string pantId = string.Empty;
-        if (personData.sex == SexEnum.male)
+        if (personData.sex == SexEnum.boy)
         {
             pantId = "pant_b_" + personData.pant_id.ToString();
         }

@@ -30,8 +30,15 @@ public class PowerRootActive : RootActive
         text.text = string.Empty;
 
         text.text += "课程完成情况：\n";
+        text.text += "完成度：" + abilityData.completion + "%\n";
         text.text += "\n";
         text.text += "技能能力：\n";
+        text.text += "编程：" + abilityData.code_time + "    LEVEL：" + abilityData.code_level + "\n";
+        text.text += "音乐：" + abilityData.music_time + "    LEVEL：" + abilityData.music_level + "\n";
+        text.text += "绘画：" + abilityData.draw_time + "    LEVEL：" + abilityData.draw_level + "\n";
+        text.text += "游戏：" + abilityData.game_time + "    LEVEL：" + abilityData.game_level + "\n";
+        text.text += "视频：" + abilityData.video_time + "    LEVEL：" + abilityData.video_level + "\n";
+        text.text += "英语：" + abilityData.english_time + "    LEVEL：" + abilityData.english_level + "\n";
 
 
         while (transform.localPosition.x > 10)

@@ -1,6 +1,5 @@
 public enum SexEnum
 {
     boy,
-    girl,
-    male
+    girl
 }

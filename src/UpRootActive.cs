@@ -156,6 +156,17 @@ public class UpRootActive : MonoSingleton<UpRootActive>
 
 	public void OnClick()
 	{
+		// Each click opens or folds the bar's detail row.
+		isOpen = !isOpen;
+		StopAllCoroutines();
+		if (isOpen)
+		{
+			StartCoroutine(OpenCor());
+		}
+		else
+		{
+			StartCoroutine(DisOpenCor());
+		}
 	}
 
 	private IEnumerator OpenCor()
