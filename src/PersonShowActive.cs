@@ -17,10 +17,6 @@ public class PersonShowActive : MonoBehaviour
     public Image pant;
     
 
-    /// <summary>
-    /// For a PersonData only hair and cloth are set, so the pant image keeps whatever sprite it
-    /// last had.
-    /// </summary>
     public void Show(PersonData personData)
     {
         string hairId = GetHairId(personData);
@@ -30,6 +26,8 @@ public class PersonShowActive : MonoBehaviour
         hair.sprite = SourceManager.LoadHair(hairId);
        
         cloth.sprite = SourceManager.LoadCloth(clothId);
+
+        pant.sprite = SourceManager.LoadPant(GetPantId(personData));
     }
 
     public void Show(PlayerInfo playerInfo)

@@ -37,8 +37,12 @@ public class PeopleTests : Game
     public void ClassmatesPageAndOpenAPerson()
     {
         NewGame();
+        PersonShowActive look = Get<PersonShowActive>();
+        Sprite playersPant = look.pant.sprite;
         Do("UpRootActive.ShowClassmate");
         ClassmateRootActive list = Get<ClassmateRootActive>();
+        // A person's look draws the trousers too, not only the player's.
+        Assert.NotSame(playersPant, look.pant.sprite);
         int pages = (World.classmate_count + 9) / 10;
         Assert.Equal(World.personDatas[0].name, list.classmateSingleActives[0].name_text.text);
         Assert.Equal("1/" + pages, list.num_text.text);
@@ -58,10 +62,15 @@ public class PeopleTests : Game
         Player.money = 1234;
         Player.buffDatas.Add(new BuffData("感冒", true));
         Player.statusData.happy = 130;
-        Do("UpRootActive.Fresh", "UpRootActive.OnClick", "StatusRootActive.ShowStatus");
+        Player.identity = "班长";
+        Player.communityData = new CommunityData("音乐社");
+        Do("UpRootActive.Init", "UpRootActive.OnClick", "StatusRootActive.ShowStatus");
 
         UpRootActive up = Get<UpRootActive>();
         Assert.Equal("1234", up.money.text.text);
+        Assert.Equal("班长", up.identy.text);
+        Assert.True(up.add_huodong.activeSelf);
+        Assert.Equal("音乐社 部员", up.upCommunityActive.text.text);
         Assert.Equal("感冒", up.upBuffRootActive.upBuffSingleActives[0].text.text);
         Assert.False(up.upBuffRootActive.upBuffSingleActives[1].gameObject.activeSelf);
         Assert.True(up.root1.activeSelf);
@@ -168,6 +177,13 @@ public class PeopleTests : Game
         first.identity = "老师";
         Do("ChatPersonRootActive.Back", "ChatPersonRootActive.chatPersonActives[0].OnClick");
         Assert.Equal("(无对话)", chat.option_1_text.text);
+
+        // Owning good 8 turns a classmate's chat into chat 18, using the good.
+        first.identity = "同学";
+        Do("GoodsGetRootActive.AddGoods 8 1", "ChatPersonRootActive.Back", "ChatPersonRootActive.chatPersonActives[0].OnClick");
+        Assert.Contains("咦，你是不是长高了？", Shown(chat.content));
+        Assert.DoesNotContain(Player.playerGoodDatas, g => g.goodData.gid == 8);
+        Assert.Contains(14, Get<GameManager>().achievementUnLockData.unlockId);
     }
 
     [Fact]
