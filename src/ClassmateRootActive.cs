@@ -21,7 +21,7 @@ public class ClassmateRootActive : MonoBehaviour
     public void Show()
     {
         worldData = MonoSingleton<GameManager>.Instance.worldData;
-        // The classmates lead worldData.personDatas; one page per full set of slots.
+        // The classmates come first in worldData.personDatas; each page fills the slots once.
         max_pages = (worldData.classmate_count + classmateSingleActives.Length - 1) / classmateSingleActives.Length;
         StopAllCoroutines();
         StartCoroutine(ShowCor());
