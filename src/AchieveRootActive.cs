@@ -22,7 +22,7 @@ public class AchieveRootActive : MonoBehaviour
 
     public void Show()
     {
-        // Loaded on every open, so unlocks saved since the last open are listed.
+        // The unlock data is loaded on every open, so unlocks saved since the last open show.
         achievementUnLockData = MonoSingleton<GameManager>.Instance.LoadAchievementUnlockData();
         // Slider runs 0 to 100, e.g. 3 unlocked of 12 entries gives 25.
         complier_slider.value = 100 * ((float)achievementUnLockData.unlockId.Count / (float)achieveSingleActives.Length);

@@ -29,11 +29,11 @@ public partial class RuningRootActive : MonoSingleton<RuningRootActive>
 
     public void StartRuning()
     {
-        if (worldData == null)
+        if (worldData != MonoSingleton<GameManager>.Instance.worldData)
         {
             worldData = MonoSingleton<GameManager>.Instance.worldData;
         }
-        if (playerInfo == null)
+        if (playerInfo != MonoSingleton<GameManager>.Instance.playerInfo)
         {
             playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
         }
@@ -175,7 +175,7 @@ public partial class RuningRootActive : MonoSingleton<RuningRootActive>
         }
         else
         {
-            MonoSingleton<TGManager>.Instance.ShowAds("YOUR_AD_UNIT_ID");
+            MonoSingleton<TGManager>.Instance.ShowAds("YOUR_RUNNING_SCENE_ID");
         }
     }
 

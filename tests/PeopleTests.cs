@@ -25,6 +25,8 @@ public class PeopleTests : Game
         Assert.Equal(11, World.personDatas.Last().curChat);
         Assert.True(Get<UpRootActive>().green_point.gameObject.activeSelf);
 
+        // A good-looking player may have been offered chat 9 by chance; the first month's own chat is 0.
+        classmate.curChat = 0;
         Chat(0);
         ChatRootActive chat = Get<ChatRootActive>();
         Assert.Equal("你好，我是小明。", chat.option_1_text.text);
