@@ -101,16 +101,21 @@ public class PeopleTests : Game
     }
 
     [Fact]
-    public void PowerPanelShowsTheAbilitiesItsHeadingsName()
+    public void SideMenuOpensThePowerPanelWithTheAbilitiesItsHeadingsName()
     {
         NewGame();
         Player.abilityData.completion = 40;
         Player.abilityData.code_time = 120;
         Player.abilityData.code_level = 1;
-        Do("PowerRootActive.Show");
+        Do("GameSceneRootActive.rootActives[1] CredetRootActive", "GameSceneRootActive.rootActives[4] PowerRootActive", "ActiveRootActive.OnClick 4");
         string text = Get<PowerRootActive>().text.text;
+        Assert.True(Get<PowerRootActive>().gameObject.activeSelf);
         Assert.Contains("课程完成情况：\n完成度：40%", text);
         Assert.Contains("技能能力：\n编程：120    LEVEL：1", text);
+
+        Do("ActiveRootActive.OnClick 1");
+        Assert.False(Get<PowerRootActive>().gameObject.activeSelf);
+        Assert.True(Get<CredetRootActive>().gameObject.activeSelf);
     }
 
     [Fact]
