@@ -127,7 +127,8 @@ public class EventCardRoot : MonoBehaviour
     }
 
     /// <summary>
-    /// Records the first posting as experience, then clears every remaining interview.
+    /// Records the first posting as experience, then clears every remaining interview and goes on
+    /// to the deck.
     /// </summary>
     public void MianshiDone()
     {
@@ -137,6 +138,8 @@ public class EventCardRoot : MonoBehaviour
         experienceData.weight = postDatas[0].weight;
         MonoSingleton<GameManager>.Instance.worldData.playerInfo.experienceDatas.Add(experienceData);
         postDatas.Clear();
+        // 没有面试了！
+        randomRootActive.StartRandom();
     }
 
     private EventData PostData2EventData(PostData postData)

@@ -345,6 +345,7 @@ public static class EventManager
                     // costs up to 20 in total.
                     FreshHappy(-10);
                 }
+                needShowNextEvent = true;
             }
 
             //毕业
@@ -1231,6 +1232,7 @@ public static class EventManager
                         eventCardRoot.NextEvent(1052);
                     }
                 }
+                needShowNextEvent = true;
             }
 
             //社团 - 绘画练习
@@ -1416,7 +1418,8 @@ public static class EventManager
             {
                 MonoSingleton<AchievementRootActive>.Instance.UnLockAchievement(6);
                 MonoSingleton<NoticeRootActive>.Instance.Show("获得offer");
-                FreshMoney(eventData.post_money);
+                // Card 2001 is a fresh relevan card: the pay is on the post being interviewed.
+                FreshMoney(int.Parse(playerInfo.postDatas[0].pay));
 
                 // Ends the interview chain. The return skips the shared refresh and NextEvent.
                 eventCardRoot.MianshiDone();

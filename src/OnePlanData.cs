@@ -1,3 +1,4 @@
+[System.Serializable]
 public class OnePlanData
 {
     public string name;                     //计划名称

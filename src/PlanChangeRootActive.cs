@@ -135,7 +135,7 @@ public class PlanChangeRootActive : MonoBehaviour
     }
 
     /// <summary>
-    /// normal plans are always allowed. shangke plans need no holiday. jiaqi plans need any
+    /// all plans are always allowed. shangke plans need no holiday. jiaqi plans need any
     /// holiday, shujia and hanjia plans need their own holiday, and three plans need term 5 or
     /// later.
     /// </summary>
@@ -144,7 +144,7 @@ public class PlanChangeRootActive : MonoBehaviour
         WorldData worldData = MonoSingleton<GameManager>.Instance.worldData;
         JiaqiEnum jiaqiEnum = MathHelper.JiaqiJudge();
 
-        if (onePlanData.planEnum == PlanEnum.normal)
+        if (onePlanData.planEnum == PlanEnum.all)
         {
             return true;
         }
