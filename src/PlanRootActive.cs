@@ -183,7 +183,7 @@ public class PlanRootActive : MonoBehaviour
 
     /// <summary>
     /// Times are zeroed before the list is cleared because plan objects may be shared with the base
-    /// plan list. The pool goes back to 100.
+    /// plan list. The pool goes back to 100 and the add button shows again.
     /// </summary>
     public void ClearPlans()
     {
@@ -196,6 +196,8 @@ public class PlanRootActive : MonoBehaviour
         sum_time = 100;
         playerInfo.planData.onePlanDatas.Clear();
         playerInfo.planData.count = 0;
+        // The list is empty again, so the add button a full list hid comes back, as in DeletPlan.
+        addButton.gameObject.SetActive(true);
         Fresh(MonoSingleton<GameManager>.Instance.worldData);
     }
 }
