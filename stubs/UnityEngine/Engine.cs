@@ -61,9 +61,20 @@ namespace UnityEngine
             for (float end = Time.time + seconds; Time.time < end - 1e-4f;) Step();
         }
 
+        /// <summary>The components of the scene's objects; those of prefabs are assets outside the scene.</summary>
         public static IEnumerable<Component> Components()
         {
-            return objects.SelectMany(o => o.components).Where(c => !c.destroyed);
+            return objects.Where(o => !o.transform.root.gameObject.prefab).SelectMany(o => o.components).Where(c => !c.destroyed);
+        }
+
+        /// <summary>
+        /// Takes an object out of the scene as a prefab asset: it and its children never wake, run or
+        /// show, while the copies Instantiate makes of it are scene objects as usual.
+        /// </summary>
+        public static void MakePrefab(GameObject go)
+        {
+            go.transform.SetParent(null, false);
+            go.prefab = true;
         }
 
         public static IEnumerable<GameObject> Objects() { return objects; }
