@@ -22,6 +22,7 @@ public class ChatManager : MonoSingleton<ChatManager>
     private string chat_log;
     private string num_1;
     private string num_2;
+    private PersonRootActive personRootActive;
 
     //发起对话
     public void ThrowChat()
@@ -259,9 +260,10 @@ public class ChatManager : MonoSingleton<ChatManager>
     }
 
     
-    public void ChatInit(PersonData personData)
+    public void ChatInit(PersonData personData, PersonRootActive personRootActive = null)
     {
         this.personData = personData;
+        this.personRootActive = personRootActive;
         int chat_id = ChatJudge();
         cur_chat_id = chat_id;
         if (chat_id >= 0)
@@ -271,7 +273,7 @@ public class ChatManager : MonoSingleton<ChatManager>
         }
         else
         {
-            chatRootActive.FreshOption("(无对话)", "(无对话)");
+            FreshOption("(无对话)", "(无对话)");
         }
     }
 
@@ -511,11 +513,21 @@ public class ChatManager : MonoSingleton<ChatManager>
         {
             playerInfo = GameManager.Instance.playerInfo;
         }
+        if (personRootActive != null)
+        {
+            personRootActive.FreshOption(ChatTextConvert(playerInfo, option1), ChatTextConvert(playerInfo, option2));
+            return;
+        }
         chatRootActive.FreshOption(ChatTextConvert(playerInfo, option1), ChatTextConvert(playerInfo, option2));    
     }
 
     private void AddChat(string text)
     {
+        if (personRootActive != null)
+        {
+            personRootActive.AddChat(false, ChatTextConvert(personData, text));
+            return;
+        }
         chatRootActive.AddChat(false, ChatTextConvert(personData, text));
     }
 

@@ -90,7 +90,7 @@ public class PersonRootActive : MonoBehaviour
         tar = new Vector3(1f, 1f, 1f);
         // The conversation is started only after the open animation ends, so the first bubbles
         // appear on a fully scaled panel.
-        MonoSingleton<ChatManager>.Instance.ChatInit(curPersonData);
+        MonoSingleton<ChatManager>.Instance.ChatInit(curPersonData, this);
     }
 
     public void FreshOption(string option1, string option2)

@@ -36,6 +36,20 @@ public class PeopleTests : Game
     }
 
     [Fact]
+    public void ChatFromThePersonPanelPlaysInThePanel()
+    {
+        NewGame();
+        PersonData classmate = World.personDatas[3];
+        classmate.curChat = 0;
+        Do("PersonRootActive.LeftChatPrefeb ChatSingleActive", "PersonRootActive.RightChatPrefeb ChatSingleActive");
+        Do("UpRootActive.ShowClassmate", "ClassmateRootActive.classmateSingleActives[3].OnClick");
+        PersonRootActive panel = Get<PersonRootActive>();
+        Assert.Equal("你好，我是小明。", panel.option1.text);
+        Do("PersonRootActive.OnClick 0");
+        Assert.Equal("你好，我是小明。|你好！我叫" + classmate.name + "，以后多关照。", Shown(panel.content));
+    }
+
+    [Fact]
     public void ClassmatesPageAndOpenAPerson()
     {
         NewGame();
