@@ -8,8 +8,13 @@ public class HistoryRootActive : MonoBehaviour {
     public GameObject button_right;
     public GameObject button_left;
     int last_index;
+    int first_index;
     public void Show() {
-        button_left.SetActive(false);
+        ShowPage(0);
+    }
+    void ShowPage(int index) {
+        first_index = index;
+        button_left.SetActive(index > 0);
         button_right.SetActive(false);
 
         root.SetActive(true);
@@ -17,7 +22,7 @@ public class HistoryRootActive : MonoBehaviour {
         // Slots are filled in order from the saved endings; extra slots are hidden.
         // No endings file yet reads as no endings, as GameEnding treats it.
         List<EndingData> endingDatas = SourceManager.LoadEndingDatas() ?? new List<EndingData>();
-        int i = 0;
+        int i = index;
         bool isShowButton = true;
         foreach (var item in historySingleActives) {
             if (i >= endingDatas.Count) {
@@ -33,17 +38,17 @@ public class HistoryRootActive : MonoBehaviour {
             }
         }
         if (isShowButton) {
-            // Records the slot count as the index where the next page would start.
-            last_index = historySingleActives.Length;
+            // Records the index where the next page would start.
+            last_index = i;
             button_right.SetActive(true);
         }
     }
 
     public void Right() {
-
+        ShowPage(last_index);
     }
     public void Left() {
-
+        ShowPage(first_index - historySingleActives.Length);
     }
     public void Close() {
         root.SetActive(false);

@@ -50,6 +50,21 @@ public class PeopleTests : Game
     }
 
     [Fact]
+    public void HistoryPagesThroughTheEndings()
+    {
+        SourceManager.SaveendingDatas(new[] { "甲", "乙", "丙" }.Select(n => new EndingData { player_name = n, school_name = "星海大学" }).ToList());
+        HistoryRootActive history = Get<HistoryRootActive>();
+        Do("HistoryRootActive.historySingleActives 2", "MainMenuRootActive.ShowHistory", "HistoryRootActive.Right");
+        Assert.Equal("丙  星海大学", history.historySingleActives[0].text_name.text);
+        Assert.False(history.historySingleActives[1].gameObject.activeSelf);
+        Assert.False(history.button_right.activeSelf);
+        Do("HistoryRootActive.Left");
+        Assert.Equal("乙  星海大学", history.historySingleActives[1].text_name.text);
+        Assert.False(history.button_left.activeSelf);
+        Assert.True(history.button_right.activeSelf);
+    }
+
+    [Fact]
     public void ClassmatesPageAndOpenAPerson()
     {
         NewGame();
