@@ -256,5 +256,13 @@ public class TimeRootActive : MonoBehaviour
 		upRootActive.sliderActive.Fresh(playerInfo.abilityData.completion);
 		planRootActive.ClearPlans();
 		toPlanScene.Show();
+		if (jiaqiEnum == JiaqiEnum.hanjia)
+		{
+			MonoSingleton<NoticeRootActive>.Instance.ShowHanjia();
+		}
+		else if (jiaqiEnum == JiaqiEnum.shujia)
+		{
+			MonoSingleton<NoticeRootActive>.Instance.ShowShujia();
+		}
 	}
 }

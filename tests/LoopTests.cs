@@ -112,6 +112,19 @@ public class LoopTests : Game
     }
 
     [Fact]
+    public void TermCloseShowsItsHolidayNotice()
+    {
+        NewGame();
+        NoticeRootActive notice = Get<NoticeRootActive>();
+        World.dateData.mouth = 12;
+        Do("TimeRootActive.ChangeTime");
+        Assert.Equal("寒 假 ！", notice.text.text);
+        World.dateData.mouth = 6;
+        Do("TimeRootActive.ChangeTime");
+        Assert.Equal("暑 假 ！", notice.text.text);
+    }
+
+    [Fact]
     public void HolidayInterviewOfferPaysAndTheDeckGoesOn()
     {
         NewGame();
