@@ -41,10 +41,9 @@ public class PlanChangeRootActive : MonoBehaviour
         int cur = 0;
         foreach(var t in PlanBaseData.onePlanDatas)
         {
-            // Contains uses OnePlanData equality, so which plans count as already chosen depends
-            // on how that type compares. There must be at least as many slots as plans that can be
-            // shown.
-            if (!worldData.playerInfo.planData.onePlanDatas.Contains(t) && PlanJudge(t))
+            // Chosen plans are matched by name, so the loaded copies of a continued game count too.
+            // There must be at least as many slots as plans that can be shown.
+            if (!worldData.playerInfo.planData.onePlanDatas.Exists(item => item.name == t.name) && PlanJudge(t))
             {
                 planSingleActives[cur].gameObject.SetActive(true);
                 planSingleActives[cur].Show(t);

@@ -73,6 +73,18 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void AfterContinueThePlanPickerLeavesOutTheHeldPlans()
+    {
+        NewGame();
+        Do("ToPlanScene.OnClick", "PlanRootActive.AddPlan", "PlanChangeRootActive.OnClick 0", "PlanChangeRootActive.Add", "PlanRootActive.Close", "TimeRootActive.ChangeTime");
+        Scene.Load();
+        Engine.Run(1);
+        Do("StartButtonRootActive.buttons[1].button", "ToPlanScene.OnClick", "PlanRootActive.AddPlan");
+        string[] offered = Get<PlanChangeRootActive>().planSingleActives.Where(p => p.gameObject.activeSelf).Select(p => p.nameText.text).ToArray();
+        Assert.Equal(new[] { "英语学习", "游戏", "绘画", "编程", "音乐", "做视频" }, offered);
+    }
+
+    [Fact]
     public void ExitMenuFromTheMenuAndDuringAGame()
     {
         ExitRoot exit = Get<ExitRoot>();
