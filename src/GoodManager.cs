@@ -13,11 +13,6 @@ public class GoodManager : MonoSingleton<GoodManager>
         bool flag = false;
         PlayerGoodData playerGoodData = null;
         PlayerInfo player = GameManager.Instance.playerInfo;
-        // For gid 0 the prompt is shown even when the player owns none of that item.
-        if (gid == 0)//拖延症 
-        {
-            GoodsGetRootActive.Instance.ShowLazyingGood();//成功偷懒
-        }
         foreach (PlayerGoodData goodData in player.playerGoodDatas)
         {
             if (goodData.goodData.gid == gid)
@@ -31,6 +26,10 @@ public class GoodManager : MonoSingleton<GoodManager>
             }
         }
 
+        if (gid == 0 && flag)//拖延症
+        {
+            GoodsGetRootActive.Instance.ShowLazyingGood();//成功偷懒
+        }
         // Removal happens after the loop, because changing the list inside foreach would throw.
         if (isDelete)
         {

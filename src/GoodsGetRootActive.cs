@@ -156,8 +156,7 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 	}
 
 	/// <summary>
-	/// Queues a "used" notice for item 0 (拖延症). GoodManager.UseGood(0) calls it whether or not
-	/// the player owns one.
+	/// Queues a "used" notice for item 0 (拖延症). GoodManager.UseGood(0) calls it when one is used.
 	/// </summary>
 	public void ShowLazyingGood()
 	{

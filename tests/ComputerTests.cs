@@ -54,6 +54,17 @@ public class ComputerTests : Game
     }
 
     [Fact]
+    public void AdPurchaseWithoutALazyItemSaysNoneWasUsed()
+    {
+        NewGame();
+        Do("SceneComputerActive.OnClick", "ComputerRootActive.OptionOnClick 3", "ComputerShopWindow.computerGoodActives[0].Buy", "ComputerBuyActive.BuyByAds");
+        GoodsGetRootActive goods = Get<GoodsGetRootActive>();
+        Assert.NotEqual("已使用 拖延症", goods.messageUse.text);
+        Do("GoodsGetRootActive.AddGoods 0 1", "wait 3", "GoodManager.UseGood 0");
+        Assert.Equal("已使用 拖延症", goods.messageUse.text);
+    }
+
+    [Fact]
     public void GradesShowTheRecord()
     {
         NewGame();
