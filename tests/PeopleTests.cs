@@ -36,6 +36,35 @@ public class PeopleTests : Game
     }
 
     [Fact]
+    public void ChatFromThePersonPanelPlaysInThePanel()
+    {
+        NewGame();
+        PersonData classmate = World.personDatas[3];
+        classmate.curChat = 0;
+        Do("PersonRootActive.LeftChatPrefeb ChatSingleActive", "PersonRootActive.RightChatPrefeb ChatSingleActive");
+        Do("UpRootActive.ShowClassmate", "ClassmateRootActive.classmateSingleActives[3].OnClick");
+        PersonRootActive panel = Get<PersonRootActive>();
+        Assert.Equal("你好，我是小明。", panel.option1.text);
+        Do("PersonRootActive.OnClick 0");
+        Assert.Equal("你好，我是小明。|你好！我叫" + classmate.name + "，以后多关照。", Shown(panel.content));
+    }
+
+    [Fact]
+    public void HistoryPagesThroughTheEndings()
+    {
+        SourceManager.SaveendingDatas(new[] { "甲", "乙", "丙" }.Select(n => new EndingData { player_name = n, school_name = "星海大学" }).ToList());
+        HistoryRootActive history = Get<HistoryRootActive>();
+        Do("HistoryRootActive.historySingleActives 2", "MainMenuRootActive.ShowHistory", "HistoryRootActive.Right");
+        Assert.Equal("丙  星海大学", history.historySingleActives[0].text_name.text);
+        Assert.False(history.historySingleActives[1].gameObject.activeSelf);
+        Assert.False(history.button_right.activeSelf);
+        Do("HistoryRootActive.Left");
+        Assert.Equal("乙  星海大学", history.historySingleActives[1].text_name.text);
+        Assert.False(history.button_left.activeSelf);
+        Assert.True(history.button_right.activeSelf);
+    }
+
+    [Fact]
     public void ClassmatesPageAndOpenAPerson()
     {
         NewGame();
