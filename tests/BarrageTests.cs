@@ -19,16 +19,10 @@ public class BarrageTests : Game
     {
         UnityEngine.Random.InitState(8);
         ToExamCard();
-        // What the real scene holds: three spawn points, a 0-100 timing bar, a fire interval, and
-        // boss prefabs that carry their actives (blank objects here; kept inactive, as prefabs are).
+        // What the real scene holds: the README's exam lines, and a 0-100 timing bar.
+        Do(ExamLines);
         BarrageManage manage = Get<BarrageManage>();
-        manage.gentrs = manage.gentrs.Take(3).ToArray();
         manage.barrageTimingActive.time_slider.maxValue = 100;
-        Get<BarragePlayerActive>().interval = 0.5f;
-        manage.enemy_jisuan_1.SetActive(false);
-        manage.enemy_jisuan_1.AddComponent<BarrageEJisuanActive>().HP = 100;
-        manage.enemy_zhenmin_1.SetActive(false);
-        manage.enemy_zhenmin_1.AddComponent<BarrageEZhenminActive>().HP = 100;
 
         Do("EventCardRoot.EventDone 0", "wait 5");
         BarrageRootActive barrage = Get<BarrageRootActive>();

@@ -35,6 +35,16 @@ public abstract class Game
         "AdmissionRootActive.OnClick 1",
     };
 
+    /// <summary>The README's exam lines: what the real scene holds for the barrage exam.</summary>
+    public static readonly string[] ExamLines =
+    {
+        "BarrageManage.gentrs 3",
+        "BarrageManage.enemy_jisuan_1 BarrageEJisuanActive",
+        "BarrageManage.enemy_zhenmin_1 BarrageEZhenminActive",
+        "put BarragePlayerActive BarrageRootActive.background",
+        "BarragePlayerActive.interval 0.5",
+    };
+
     protected Game()
     {
         dataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
