@@ -13,19 +13,23 @@ public class AccrossThreadHelper : MonoSingleton<AccrossThreadHelper>
     }
 
     /// <summary>
-    /// Runs queued delegates on the main thread about every 0.1 s, then clears the queue.
+    /// Runs queued delegates on the main thread about every 0.1 s, then clears the queue. The queue
+    /// is locked meanwhile, so a worker thread's add waits and is not lost.
     /// </summary>
     private IEnumerator Done()
     {
         while (true)
         {
-            if (delegateList.Count > 0)
+            lock (delegateList)
             {
-                foreach (AccrossThreadFunc item in delegateList)
+                if (delegateList.Count > 0)
                 {
-                    item.Invoke();
+                    foreach (AccrossThreadFunc item in delegateList)
+                    {
+                        item.Invoke();
+                    }
+                    delegateList.Clear();
                 }
-                delegateList.Clear();
             }
             yield return new WaitForSeconds(0.1f);
         }
@@ -35,6 +39,9 @@ public class AccrossThreadHelper : MonoSingleton<AccrossThreadHelper>
     public void AddDelegate(AccrossThreadFunc func)
     {
         // The list is created in Start, so calling this before Start runs throws.
-        delegateList.Add(func);
+        lock (delegateList)
+        {
+            delegateList.Add(func);
+        }
     }
 }

@@ -47,10 +47,10 @@ public class ActiveRootActive : MonoBehaviour
     private IEnumerator ShowCor()
     {
         isShow = true;
-        // The target x is 150 while the loop waits for x to pass 195, a point Lerp toward 150
-        // never reaches, so whether this loop ever ends depends on where the root starts.
+        // Lerp toward 150 never reaches it, so the loop ends within 5 units and the position is
+        // then snapped to it.
         Vector3 tar = new Vector3(150, 0, 0);
-        while (root.transform.localPosition.x < 195)
+        while (root.transform.localPosition.x < 145)
         {
             root.transform.localPosition = Vector3.Lerp(root.transform.localPosition, tar, 0.5f);
             yield return new WaitForSeconds(0.02f);

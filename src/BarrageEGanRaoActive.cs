@@ -50,15 +50,15 @@ public class BarrageEGanRaoActive : BarrageEnemyActive {
     {
         bullet_dir = new Vector3(0, -1, 0);
         int i;
-        // Sweeps from -30° to 30° in 5° steps, then back down. The second loop starts at 35
-        // because the first exits there: 26 shots, 0.3 s apart.
+        // Sweeps from -30° to 30° in 5° steps, then back down from 25°, since the first loop exits
+        // at 35: 25 shots, 0.3 s apart.
         for (i = -30; i <= 30; i += 5)
         {
             var temp = MathHelper.DirRotate(bullet_dir, i); 
             GenEnemy(1, temp);
             yield return new WaitForSeconds(0.3f);
         }
-        for (; i >= -30; i -= 5)
+        for (i -= 10; i >= -30; i -= 5)
         {
             var temp = MathHelper.DirRotate(bullet_dir, i);
             GenEnemy(1, temp);

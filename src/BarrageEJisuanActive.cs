@@ -130,6 +130,12 @@ public class BarrageEJisuanActive : BarrageEnemyActive {
 
     private void OnDemage()
     {
+        // Below zero HP it is already dying, so a second hit before the deferred Destroy does
+        // nothing.
+        if (HP < 0)
+        {
+            return;
+        }
         if (barrageEnemyData == null)
         {
             barragePlayerData = MonoSingleton<BarragePlayerActive>.Instance.barragePlayerData;

@@ -124,6 +124,12 @@ public class BarrageETiankActive : BarrageEnemyActive
 
     private void OnDemage()
     {
+        // Below zero HP it is already dying, so a second hit before the deferred Destroy does
+        // nothing.
+        if (HP < 0)
+        {
+            return;
+        }
         if (barrageEnemyData == null)
         {
             barragePlayerData = MonoSingleton<BarragePlayerActive>.Instance.barragePlayerData;

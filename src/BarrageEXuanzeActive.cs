@@ -4,7 +4,7 @@ using UnityEngine;
 /// Enemy that drops in from above, wanders randomly and fires single bullets, red or white, aimed
 /// downward at a random spread.
 /// </summary>
-public class BarrageEXuanzeActive : BarraeEnemyActive
+public class BarrageEXuanzeActive : BarrageEnemyActive
 {
     public int HP;
     public int ATK;
@@ -132,6 +132,12 @@ public class BarrageEXuanzeActive : BarraeEnemyActive
     #region ×´Ì¬¼ì²â
     private void OnDemage()
     {
+        // Below zero HP it is already dying, so a second hit before the deferred Destroy does
+        // nothing.
+        if (HP < 0)
+        {
+            return;
+        }
         if (barragePlayerData == null)
         {
             barragePlayerData = MonoSingleton<BarragePlayerActive>.Instance.barragePlayerData;

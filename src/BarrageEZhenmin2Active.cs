@@ -6,7 +6,7 @@ using UnityEngine;
 /// Spawned by BarrageEZhenminActive; it fires one bullet at a time in a fan that sweeps back and
 /// forth below it.
 /// </summary>
-public class BarrageEZhenmin2Active : BarraeEnemyActive
+public class BarrageEZhenmin2Active : BarrageEnemyActive
 {
     public int HP;
     public int ATK;
@@ -102,6 +102,12 @@ public class BarrageEZhenmin2Active : BarraeEnemyActive
     #region ×´Ì¬¼ì²â
     private void OnDemage()
     {
+        // Below zero HP it is already dying, so a second hit before the deferred Destroy does
+        // nothing.
+        if (HP < 0)
+        {
+            return;
+        }
         if (barrageEnemyData == null)
         {
             barragePlayerData = MonoSingleton<BarragePlayerActive>.Instance.barragePlayerData;

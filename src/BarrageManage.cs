@@ -266,6 +266,7 @@ public class BarrageManage:MonoSingleton<BarrageManage>
     IEnumerator fightNormalCor()
     {
         start_time = Time.time;
+        score = 0;
         // add_y is never assigned, so it is always zero.
         Instantiate(normal_enemy_gen_effect).transform.localPosition += add_z;
         GameObject g;
@@ -290,8 +291,8 @@ public class BarrageManage:MonoSingleton<BarrageManage>
             enemys.Add(g);
         }
         yield return new WaitForSeconds(5);
-        // A normal run lasts a fixed 15 s. It ends by a timer rather than kills, and score is
-        // never changed here.
+        // A normal run lasts a fixed 15 s. It ends by a timer rather than kills, and its score
+        // stays 0.
         foreach (var item in enemys)
         {
             Destroy(item);

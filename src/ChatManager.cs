@@ -381,6 +381,8 @@ public class ChatManager : MonoSingleton<ChatManager>
             string[] s = chatData.other_chats[int.Parse(begin[1])].Split('|');
 
             string[] s4 = s[1].Split(',');
+            num_1 = s4[0];
+            num_2 = s4[1];
             AddChat(s[0]);
             FreshOption(HandlePlayerChat(chatData.player_chats[int.Parse(s4[0])], 1), HandlePlayerChat(chatData.player_chats[int.Parse(s4[1])], 2));
 

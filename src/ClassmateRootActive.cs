@@ -38,7 +38,7 @@ public class ClassmateRootActive : MonoBehaviour
         // Pop-in: overshoot to 1.1 with a 0.4 lerp per 20 ms step, then settle back toward 1 until
         // within 0.03.
         Vector3 tar = new Vector3(1.1f, 1.1f, 1.1f);
-        while (transform.localScale.x < 1f)
+        while (root.transform.localScale.x < 1f)
         {
             root.transform.localScale = Vector3.Lerp(root.transform.localScale, tar, 0.4f);
             yield return new WaitForSeconds(0.02f);

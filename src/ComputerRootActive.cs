@@ -50,8 +50,8 @@ public class ComputerRootActive : MonoBehaviour
     }
     public void Close()
     {
-        // Previous coroutines are not stopped, so closing during the open animation runs both
-        // lerps at once.
+        // A running open animation is stopped, so the two lerps don't fight.
+        StopAllCoroutines();
         StartCoroutine(CloseCor());
     }
     IEnumerator CloseCor()
@@ -109,8 +109,8 @@ public class ComputerRootActive : MonoBehaviour
         }
         if (index == 1)
         {
-            curIndex = index;
             OpenMessageWindow();
+            curIndex = index;
         }
         if (index == 2)
         {

@@ -8,8 +8,8 @@ public class EndingExpericeActive : MonoBehaviour
 	public RectTransform text_rect;
 
 	/// <summary>
-	/// Each experience line is followed by a blank line. The text rect height is returned so the
-	/// caller can stack the next block below it.
+	/// Each experience line is followed by a blank line. Layout is forced so the text rect height
+	/// returned is the new text's, and the caller can stack the next block below it.
 	/// </summary>
 	public float Show(EndingData endingData)
 	{
@@ -20,6 +20,7 @@ public class EndingExpericeActive : MonoBehaviour
 			text.text += e + "\n\n";
 		}
 
+		Canvas.ForceUpdateCanvases();
 		return text_rect.rect.height;
 
 	}

@@ -712,12 +712,12 @@ public static class EventManager
             if (eventData.id == 160 && option_num == 0)
             {
                 FreshMoney(500);
-                playerInfo.abilityData.draw_time += 20;
+                playerInfo.abilityData.code_time += 20;
             }
             if (eventData.id == 161 && option_num == 0)
             {
                 FreshMoney(3000);
-                playerInfo.abilityData.draw_time += 50;
+                playerInfo.abilityData.code_time += 50;
             }
 
             //solo排位赛 老6 二级

@@ -47,7 +47,7 @@ public class EventStatusRootActive : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the icon at 3x for 2s, then shrinks it and moves it into its slot.
+    /// Shows the icon at 3x for 2s, then shrinks it and moves it into its slot and snaps it there.
     /// </summary>
     IEnumerator AddStatusCor(Transform statu_trs)
     {
@@ -64,6 +64,8 @@ public class EventStatusRootActive : MonoBehaviour
 
             yield return new WaitForSeconds(0.02f);
         }
+        statu_trs.localScale = tar;
+        statu_trs.localPosition = Vector3.zero;
     }
 
     /// <summary>

@@ -55,6 +55,11 @@ public class GatherRootActive : MonoBehaviour
     }
     private void Next()
     {
+        // The earlier question's buttons are hidden first, so none is left with a stale answer.
+        foreach (var item in gatherChoiceActives)
+        {
+            item.gameObject.SetActive(false);
+        }
         // When every question has been answered, the screen moves to the ending.
         if(count >= gatherData.gatherChoiceDatas.Length)
         {

@@ -188,6 +188,7 @@ public class HuodongRootActive : MonoBehaviour
                 if (item.text.text == p.class_huodong)
                 {
                     item.On();
+                    class_single = item;
                 }
                 else
                 {
@@ -210,6 +211,7 @@ public class HuodongRootActive : MonoBehaviour
                 if (item.text.text == p.shetuan_huodong)
                 {
                     item.On();
+                    shetuan_single = item;
                 }
                 else
                 {

@@ -41,10 +41,11 @@ public class MannerSingleAcitve : MonoBehaviour
     public void CancelClick()
     {
         // Cancelling only undoes the swap if the card is selected. This keeps the colour swap
-        // paired with the selection, and the scale snaps straight back to 1.
+        // paired with the selection; a running grow is stopped and the scale snaps back to 1.
         if (!isOnClcik)
             return;
         isOnClcik = false;
+        StopAllCoroutines();
         Color cache = back.color;
         back.color = back2.color;
         back2.color = cache;

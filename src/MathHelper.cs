@@ -396,8 +396,9 @@ public static class MathHelper
         if (grade >= 65 && grade < 70)
         {
             // credit_not here is 0..4.
-            gradeData.termGradeDatas[dateData.term - 1].credit_not = UnityEngine.Random.Range(0, 5);
-            gradeData.termGradeDatas[dateData.term - 1].credit_ok = gradeData.termGradeDatas[dateData.term - 1].credit;
+            int not_pass = UnityEngine.Random.Range(0, 5);
+            gradeData.termGradeDatas[dateData.term - 1].credit_not = not_pass;
+            gradeData.termGradeDatas[dateData.term - 1].credit_ok = gradeData.termGradeDatas[dateData.term - 1].credit - not_pass;
         }
         if (grade >= 55 && grade < 65)
         {

@@ -76,9 +76,8 @@ public class PersonRootActive : MonoBehaviour
         root.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         Vector3 tar = new Vector3(1f, 1f, 1f);
 
-        // This loop tests this object's scale while only root is scaled. If this object already
-        // sits at scale 1 or more, the loop is skipped and root jumps straight to full size.
-        while (transform.localScale.x < 1f)
+        // Lerp toward 1 never reaches it, so the loop ends at 0.99 and root then snaps to 1.
+        while (root.transform.localScale.x < 0.99f)
         {
             root.transform.localScale = Vector3.Lerp(root.transform.localScale, tar, 0.4f);
 

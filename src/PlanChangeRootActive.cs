@@ -20,7 +20,7 @@ public class PlanChangeRootActive : MonoBehaviour
 
     void Start()
     {
-        // -1 means nothing is selected. Add needs a selection to have been made before it runs.
+        // -1 means nothing is selected, and Add then does nothing.
         curActiveIndex = -1;
     }
 
@@ -119,6 +119,10 @@ public class PlanChangeRootActive : MonoBehaviour
     public void Add()
     {
         MonoSingleton<AudioManager>.Instance.PlayAudio("按钮");
+        if (curActiveIndex == -1)
+        {
+            return;
+        }
         // The chosen plan starts with no time. The same object is shared with the base list and
         // with the player's plans.
         planSingleActives[curActiveIndex].curOnePlanData.time = 0;

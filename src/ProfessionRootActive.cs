@@ -31,10 +31,11 @@ public class ProfessionRootActive : MonoBehaviour {
 
 
     /// <summary>
-    /// Only one option stays highlighted; the previous one is greyed before the new one is stored.
+    /// Only one option stays highlighted; the previous one, if another, is greyed before the new
+    /// one is stored.
     /// </summary>
     public void SingleOnClick(ProfessionSingleActive p) {
-        if (professionSingleActive != null) {
+        if (professionSingleActive != null && professionSingleActive != p) {
             professionSingleActive.DisActiva();
         }
         professionSingleActive = p;

@@ -102,8 +102,8 @@ public class SelectRootActive : MonoSingleton<SelectRootActive>
         isShow = true;
         mask.SetActive(true);
         var star = new Vector3(1, 1, 1);
-        // The loop exits once either position or scale is within 0.1. A Lerp of 0.4 every 0.02 s
-        // leaves 60% of the gap, e.g. 100, 60, 36.
+        // The loop exits once either position or scale is within 0.1, so both are snapped after it.
+        // A Lerp of 0.4 every 0.02 s leaves 60% of the gap, e.g. 100, 60, 36.
         while (Vector3.Distance(root.transform.localPosition, Vector3.zero) > 0.1f && Vector3.Distance(root.transform.localScale, star) > 0.1f)
         {
             root.transform.localPosition = Vector3.Lerp(root.transform.localPosition, Vector3.zero, 0.4f);
@@ -111,6 +111,7 @@ public class SelectRootActive : MonoSingleton<SelectRootActive>
             yield return new WaitForSeconds(0.02f);
         }
         root.transform.localPosition = Vector3.zero;
+        root.transform.localScale = star;
         button.gameObject.SetActive(true);
     }
 

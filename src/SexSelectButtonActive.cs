@@ -42,9 +42,10 @@ public class SexSelectButtonActive : ButtonActive {
         transform.localScale = tar;
     }
     /// <summary>
-    /// Reverses the click look instantly without touching running coroutines.
+    /// Reverses the click look instantly, stopping a running grow.
     /// </summary>
     public void DisClick(){
+        StopAllCoroutines();
         image.color = beforeClick;
         transform.localScale = new Vector3(1f, 1f, 1f);
     }

@@ -731,9 +731,8 @@ public static class SourceManager
 	}
 
 	/// <summary>
-	/// Counts earlier occurrences of this id in the logged events. With max="2" and the id logged
-	/// twice, the event is refused. Before anything has been logged the list is null and every
-	/// event passes.
+	/// Counts earlier occurrences of this id in the current world's logged events, which LoadEvent
+	/// binds. With max="2" and the id logged twice, the event is refused.
 	/// </summary>
 	static bool EventTimesJudge (int id, int max_num)
 	{

@@ -6,16 +6,19 @@ public class SubsideSceneEffect : MonoBehaviour
     public Material mmm;
 
     /// <summary>
-    /// Enabling the component lets OnRenderImage run again after Close switched it off.
+    /// Enabling the component lets OnRenderImage run again after Close switched it off. A running
+    /// close is stopped, so it does not switch the effect off again.
     /// </summary>
     public void Show()
     {
         enabled = true;
+        StopAllCoroutines();
         StartCoroutine(ShowCor());
     }
 
     /// <summary>
-    /// Each step moves m 30% of the way toward 0.9: 0, 0.27, 0.459, 0.591, and so on, every 0.02 s.
+    /// Each step moves m 30% of the way toward 0.9: 0, 0.27, 0.459, 0.591, and so on, every 0.02 s,
+    /// until it is within 0.01.
     /// The distortion is always the negative of the cubic value.
     /// </summary>
     IEnumerator ShowCor()
@@ -23,14 +26,14 @@ public class SubsideSceneEffect : MonoBehaviour
         mmm.SetFloat("_cubicDistortion", 0);
         mmm.SetFloat("_distortion", 0);
         float m = 0;
-        while ( m < 0.9f)
+        while ( m < 0.89f)
         {
             mmm.SetFloat("_cubicDistortion", m);
             mmm.SetFloat("_distortion", -m);
             m = Mathf.Lerp(m, 0.9f,0.3f);
             yield return new WaitForSeconds(0.02f);
         }
-        // Lerp only approaches 0.9, so the end value is set exactly here.
+        // Lerp never reaches 0.9, so the end value is set exactly here.
         m = 0.9f;
         mmm.SetFloat("_cubicDistortion", m);
         mmm.SetFloat("_distortion", -m);

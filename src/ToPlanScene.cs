@@ -56,8 +56,9 @@ public class ToPlanScene : MonoBehaviour
 			base.transform.localScale = Vector3.Lerp(base.transform.localScale, star, 0.3f);
 			yield return new WaitForSeconds(0.02f);
 		}
-		// Only position is snapped here; scale keeps whatever value the loop left.
+		// Both are snapped here, since the loop may end on either one.
 		base.transform.localPosition = Vector3.zero;
+		base.transform.localScale = star;
 		planRootActive.Show(MonoSingleton<GameManager>.Instance.worldData);
 	}
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Together;
 using UnityEngine;
 using Xunit;
@@ -82,6 +83,36 @@ public class BarrageTests : Game
         Assert.Empty(Player.playerGoodDatas);
         Assert.False(barrage.done_root.activeSelf);
         Assert.NotSame(before, player.barragePlayerData);
+    }
+
+    [Fact]
+    public void AnEnemyDiesOnceAndANormalFightScoresFromZero()
+    {
+        NewGame();
+        Do(ExamLines);
+        Do("BarrageManage.enemy_xuanze_1 BarrageEXuanzeActive");
+        Player.abilityData.completion = 50;
+        Get<BarrageRootActive>().StartFight(BarrageTypeEnum.exam);
+        Do("wait 3");
+        BarrageManage manage = Get<BarrageManage>();
+        BarrageEXuanzeActive[] wave = manage.barkground.GetComponentsInChildren<BarrageEXuanzeActive>();
+        Assert.Equal(3, wave.Length);
+
+        // Two bullets hit the first enemy in one frame (the engine's physics, not run here), one hits the second.
+        MethodInfo hit = typeof(BarrageEXuanzeActive).GetMethod("OnTriggerEnter2D", BindingFlags.NonPublic | BindingFlags.Instance);
+        Collider2D bullet = new GameObject("bullet") { tag = "Player_bullet" }.AddComponent<BoxCollider2D>();
+        hit.Invoke(wave[0], new object[] { bullet });
+        hit.Invoke(wave[0], new object[] { bullet });
+        hit.Invoke(wave[1], new object[] { bullet });
+        Do("wait 1");
+        Assert.Equal(new[] { wave[2] }, manage.barkground.GetComponentsInChildren<BarrageEXuanzeActive>());
+
+        // The wave cleared in time scores 10; a normal fight after it starts again from 0.
+        hit.Invoke(wave[2], new object[] { bullet });
+        Do("wait 1");
+        manage.Fight(BarrageTypeEnum.normal);
+        Do("wait 1");
+        Assert.Equal(0, manage.EndFight());
     }
 
     [Fact]

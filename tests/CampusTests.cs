@@ -176,7 +176,12 @@ public class CampusTests : Game
         Do("EventCardRoot.EventDone 0");
         Assert.Equal(416, Player.kaoyanScore);
         Assert.Equal("分数：416(500)", Get<SelectRootActive>().grade_text.text);
-        Do("SelectRootActive.Show", "SelectRootActive.OnClick 1", "SelectRootActive.Close");
+        // Docked far off and small, the panel still opens at full size.
+        Get<SelectRootActive>().root.transform.localPosition = new UnityEngine.Vector3(1000, 0, 0);
+        Get<SelectRootActive>().root.transform.localScale = new UnityEngine.Vector3(0.2f, 0.2f, 0.2f);
+        Do("SelectRootActive.Show");
+        Assert.Equal(UnityEngine.Vector3.one, Get<SelectRootActive>().root.transform.localScale);
+        Do("SelectRootActive.OnClick 1", "SelectRootActive.Close");
         Assert.Equal("交通大学", Player.kaoyan_school);
 
         Card(37, 0);
@@ -273,6 +278,13 @@ public class CampusTests : Game
         Do("wait 2", "GatherRootActive.OnClick 1");
         Assert.Equal(0, slider.value);
         Assert.Equal("y", gather.gatherChoiceActives[1].text.text);
+
+        // A question with fewer answers leaves no earlier button up, and none stays after the last.
+        gather.Show(new GatherData { title = "班长选举", gatherChoiceDatas = new[] { new GatherChoiceData { id = 1, text = new[] { "x", "y" } }, new GatherChoiceData { id = 2, text = new[] { "z" } } } });
+        Do("wait 2", "GatherRootActive.gatherChoiceActives[0].OnClick");
+        Assert.Equal(new[] { "z" }, gather.gatherChoiceActives.Where(c => c.gameObject.activeSelf).Select(c => c.text.text));
+        Do("GatherRootActive.gatherChoiceActives[0].OnClick");
+        Assert.DoesNotContain(gather.gatherChoiceActives, c => c.gameObject.activeSelf);
 
         foreach (var (answers, votes) in new[] { ("0 0 0", 60), ("1 1 1", 90), ("0 1 0", 70) })
         {

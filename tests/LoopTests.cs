@@ -242,6 +242,12 @@ public class LoopTests : Game
         MathHelper.PassCredit(World, 85, 1);
         Assert.Equal((25, 0), (first.credit_ok, first.credit_not));
         Assert.Equal(3.4f, MathHelper.TermGPACalc(World, 1), 3);
+        for (int i = 0; i < 5; i++)
+        {
+            MathHelper.PassCredit(World, 67, 1);
+            Assert.InRange(first.credit_not, 0, 4);
+            Assert.Equal(25 - first.credit_not, first.credit_ok);
+        }
         MathHelper.PassCredit(World, 40, 1);
         Assert.InRange(first.credit_not, 19, 22);
         Assert.Equal(25 - first.credit_not, first.credit_ok);
@@ -285,5 +291,9 @@ public class LoopTests : Game
         Assert.Equal(10, Player.next_credit);
         EventManager.EventInfluence(deck, new EventData { id = 1003 }, 0);
         Assert.Equal("班长", Player.identity);
+        // The programming contest's prizes train programming.
+        EventManager.EventInfluence(deck, new EventData { id = 160 }, 0);
+        EventManager.EventInfluence(deck, new EventData { id = 161 }, 0);
+        Assert.Equal((70, 0), (Player.abilityData.code_time, Player.abilityData.draw_time));
     }
 }

@@ -55,6 +55,7 @@ public class MenuTests : Game
         Player.postDatas.Add(new PostData { companyName = "星火科技" });
         Do("TimeRootActive.ChangeTime");
         Assert.True(File.Exists(dataFolder + "save"));
+        Do("EventCardRoot.Show");
 
         // A later run with the same data folder.
         Scene.Load();
@@ -70,6 +71,10 @@ public class MenuTests : Game
         Assert.Contains(World.messageDatas, m => m.source == "导员");
         Assert.Equal("小明", Get<UpRootActive>().person_name.text);
         Assert.Equal("10月", Get<SceneCalendarActive>().text.text);
+        // Cards drawn now are logged in the loaded world, not in the first game's.
+        int logged = World.event_ids.Count;
+        Do("EventCardRoot.Show");
+        Assert.True(World.event_ids.Count > logged);
     }
 
     [Fact]
