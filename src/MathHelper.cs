@@ -24,14 +24,14 @@ public static class MathHelper
         return Vector3.Normalize(dir);
     }
     /// <summary>
-    /// True with a chance of riot percent. The int Range upper bound is exclusive, so num is
+    /// True with a chance of riot percent. The int Range upper bound is exclusive, so roll is
     /// 1..100. riot 30 succeeds on 30 of 100 values, riot &lt;= 0 never succeeds and riot &gt;= 100
     /// always does.
     /// </summary>
     public static bool riotRandom(int riot)
     {
-        int num = UnityEngine.Random.Range(1, 101);
-        if (num <= riot)
+        int roll = UnityEngine.Random.Range(1, 101);
+        if (roll <= riot)
         {
             return true;
         }
@@ -53,10 +53,10 @@ public static class MathHelper
         // Returns every integer from min up to max-1 in random order. Example: Disorder(3,7) gives
         // a permutation of 3,4,5,6. min == max gives an empty array.
         int start = 0;
-        int num = max - min;
-        int[] nums = new int[num];
+        int count = max - min;
+        int[] nums = new int[count];
         int beginInt = min;
-        for (; start < num; start++)
+        for (; start < count; start++)
         {
             nums[start] = beginInt;
             beginInt++;
@@ -64,11 +64,11 @@ public static class MathHelper
 
         start = 0;
         int rnd;
-        for (; start < num; start++)
+        for (; start < count; start++)
         {
-            // rnd falls in [start, num-1], so each slot is swapped with one of the elements not
+            // rnd falls in [start, count-1], so each slot is swapped with one of the elements not
             // yet placed. This gives a uniform shuffle.
-            rnd = UnityEngine.Random.Range(start, num);
+            rnd = UnityEngine.Random.Range(start, count);
             int temp = nums[rnd];
             nums[rnd] = nums[start];
             nums[start] = temp;   //交换两个数
