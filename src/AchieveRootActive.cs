@@ -25,7 +25,7 @@ public class AchieveRootActive : MonoBehaviour
         // The unlock data is loaded on every open, so unlocks saved since the last open show.
         achievementUnLockData = MonoSingleton<GameManager>.Instance.LoadAchievementUnlockData();
         // Slider runs 0 to 100, e.g. 3 unlocked of 12 entries gives 25.
-        complier_slider.value = 100 * ((float)achievementUnLockData.unlockId.Count / (float)achieveSingleActives.Length);
+        complier_slider.value = 100 * ((float)achievementUnLockData.unlockId.Count / achieveSingleActives.Length);
         // Entries map to ids from 1 upward in array order, so the array order must match the
         // achievement ids.
         int id = 1;

@@ -463,7 +463,7 @@ public static class MathHelper
         }
         worldData.playerInfo.gradeData.credit = credit;
         worldData.playerInfo.gradeData.ok_credit = credit_ok;
-        GPA = (float)Math.Round((double)(GPA / credit), 2);
+        GPA = (float)Math.Round(GPA / credit, 2);
         worldData.playerInfo.gradeData.GPA = GPA;
         // The average grade is unweighted and truncated to an int.
         worldData.playerInfo.gradeData.grade = (int)(grade / count);
