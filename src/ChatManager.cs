@@ -95,9 +95,9 @@ public class ChatManager : MonoSingleton<ChatManager>
             {
                 // The upper bound is exclusive, so this picks indexes 0..15. It assumes
                 // worldData.personDatas has at least 16 entries.
-                int num = Random.Range(0, 16);   //随机同学
-                personDatas.Add(worldData.personDatas[num]);
-                worldData.personDatas[num].curChat = 7;
+                int classmate_index = Random.Range(0, 16);   //随机同学
+                personDatas.Add(worldData.personDatas[classmate_index]);
+                worldData.personDatas[classmate_index].curChat = 7;
                 force_chat = true;
             }
 
@@ -128,8 +128,8 @@ public class ChatManager : MonoSingleton<ChatManager>
         if(playerInfo.looks >= 80)
         {
             //异性有概率找你搞暧昧
-            int num2 = Random.Range(1, 101);
-            if (num2 > 70)
+            int roll = Random.Range(1, 101);
+            if (roll > 70)
             {
                 foreach (PersonData personData in worldData.personDatas)
                 {
@@ -158,8 +158,8 @@ public class ChatManager : MonoSingleton<ChatManager>
         //毕业直降事件
         if(worldData.dateData.term == 6 && worldData.dateData.mouth == 6)
         {
-            int num5 = Random.Range(0, worldData.classmate_count);
-            worldData.personDatas[num5].curChat = 13;
+            int classmate_index = Random.Range(0, worldData.classmate_count);
+            worldData.personDatas[classmate_index].curChat = 13;
         }
 
         //第8学期6月，友好度高的人话术不同
@@ -233,16 +233,16 @@ public class ChatManager : MonoSingleton<ChatManager>
     {
         // have_chat is true if anyone in worldData.personDatas has a nonzero curChat, not just
         // those tracked in personDatas.
-        bool b = false;
+        bool found = false;
         foreach (PersonData personData in worldData.personDatas)
         {
             if (personData.curChat != 0)
             {
-                b = true;
+                found = true;
             }
         }
-        have_chat = b;
-        if (b == true)
+        have_chat = found;
+        if (found == true)
         {
             upRootActive.FreshChatPoint(true);
         }
