@@ -110,14 +110,14 @@ public class BarrageEXuanzeActive : BarrageEnemyActive
     /// </summary>
     private void EnterScene()
     {
-        Vector3 vector = (transform.localPosition += enter_speed * Time.deltaTime);
-        if (vector.y < first_tar.y)
+        Vector3 pos = (transform.localPosition += enter_speed * Time.deltaTime);
+        if (pos.y < first_tar.y)
         {
             isEnter = true;
         }
         else
         {
-            transform.localPosition = vector;
+            transform.localPosition = pos;
         }
     }
 
@@ -184,11 +184,11 @@ public class BarrageEXuanzeActive : BarrageEnemyActive
     /// </summary>
     private void DesSelf()
     {
-        GameObject gameObject = Instantiate(bloom_effect, MonoSingleton<BarrageRootActive>.Instance.background.transform);
-        gameObject.transform.localPosition = transform.localPosition;
+        GameObject effect = Instantiate(bloom_effect, MonoSingleton<BarrageRootActive>.Instance.background.transform);
+        effect.transform.localPosition = transform.localPosition;
 
         MonoSingleton<BarrageManage>.Instance.EnemyByDestory();
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 
 }

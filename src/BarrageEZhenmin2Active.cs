@@ -187,11 +187,11 @@ public class BarrageEZhenmin2Active : BarrageEnemyActive
 
     private void DesSelf()
     {
-        GameObject gameObject = Instantiate(bloom_effect, MonoSingleton<BarrageRootActive>.Instance.background.transform);
+        GameObject effect = Instantiate(bloom_effect, MonoSingleton<BarrageRootActive>.Instance.background.transform);
         // The z offset of -10 puts the effect in front of the enemy sprite.
-        gameObject.transform.localPosition = transform.localPosition + new Vector3(0, 0, -10);
+        effect.transform.localPosition = transform.localPosition + new Vector3(0, 0, -10);
 
         MonoSingleton<BarrageManage>.Instance.EnemyByDestory();
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 }

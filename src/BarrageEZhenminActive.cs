@@ -66,14 +66,14 @@ public class BarrageEZhenminActive : BarrageEnemyActive
 
     private void EnterScene()
     {
-        Vector3 vector = (transform.localPosition += enter_speed * Time.deltaTime);
-        if (vector.y < first_tar.y)
+        Vector3 pos = (transform.localPosition += enter_speed * Time.deltaTime);
+        if (pos.y < first_tar.y)
         {
             isEnter = true;
         }
         else
         {
-            transform.localPosition = vector;
+            transform.localPosition = pos;
         }
     }
 
@@ -166,23 +166,23 @@ public class BarrageEZhenminActive : BarrageEnemyActive
         Vector3 vadd;
 
         vadd = new Vector3(200, -200, 0);
-        GameObject gameObject = Instantiate(gen_enemy_effect, MonoSingleton<BarrageRootActive>.Instance.background);
-        gameObject.transform.localPosition = transform.localPosition + vadd + z_add;
+        GameObject effect = Instantiate(gen_enemy_effect, MonoSingleton<BarrageRootActive>.Instance.background);
+        effect.transform.localPosition = transform.localPosition + vadd + z_add;
         g = Instantiate(enemy_zhenmin_2, MonoSingleton<BarrageRootActive>.Instance.background);
         g.transform.localPosition = transform.localPosition + vadd;
         MonoSingleton<BarrageManage>.Instance.EnemyAdd(g);
 
         vadd = new Vector3(0, -200, 0);
-        gameObject = Instantiate(gen_enemy_effect, MonoSingleton<BarrageRootActive>.Instance.background);
-        gameObject.transform.localPosition = transform.localPosition + vadd + z_add;
+        effect = Instantiate(gen_enemy_effect, MonoSingleton<BarrageRootActive>.Instance.background);
+        effect.transform.localPosition = transform.localPosition + vadd + z_add;
         g = Instantiate(enemy_zhenmin_2, MonoSingleton<BarrageRootActive>.Instance.background);
 
         g.transform.localPosition = transform.localPosition + vadd;
         MonoSingleton<BarrageManage>.Instance.EnemyAdd(g);
 
         vadd = new Vector3(-200, -200, 0);
-        gameObject = Instantiate(gen_enemy_effect, MonoSingleton<BarrageRootActive>.Instance.background);
-        gameObject.transform.localPosition = transform.localPosition + vadd + z_add;
+        effect = Instantiate(gen_enemy_effect, MonoSingleton<BarrageRootActive>.Instance.background);
+        effect.transform.localPosition = transform.localPosition + vadd + z_add;
         g = Instantiate(enemy_zhenmin_2, MonoSingleton<BarrageRootActive>.Instance.background);
         g.transform.localPosition = transform.localPosition + vadd;
         MonoSingleton<BarrageManage>.Instance.EnemyAdd(g);
@@ -191,10 +191,10 @@ public class BarrageEZhenminActive : BarrageEnemyActive
 
     private void DesSelf()
     {
-        GameObject gameObject = Instantiate(bloom_effect, MonoSingleton<BarrageRootActive>.Instance.background.transform);
-        gameObject.transform.localPosition = transform.localPosition + new Vector3(0, 0, -10);
+        GameObject effect = Instantiate(bloom_effect, MonoSingleton<BarrageRootActive>.Instance.background.transform);
+        effect.transform.localPosition = transform.localPosition + new Vector3(0, 0, -10);
 
         MonoSingleton<BarrageManage>.Instance.EnemyByDestory();
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 }
