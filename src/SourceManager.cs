@@ -62,8 +62,8 @@ public static class SourceManager
 	public static AchievementData LoadAchievement (int id)
 	{
 		AchievementData achievementData = null;
-		XmlDocument courseXml = LoadXml ("XML/Achievement/achievement");
-		XmlNodeList nodeList = courseXml.SelectNodes ("data/achievement");
+		XmlDocument achievementXml = LoadXml ("XML/Achievement/achievement");
+		XmlNodeList nodeList = achievementXml.SelectNodes ("data/achievement");
 		achievementData = new AchievementData (nodeList [id - 1].InnerText, id);
 		return achievementData;
 	}
