@@ -67,10 +67,10 @@ public static class CharacterManager
     {
         int i = 0;
         // Gives 18–21 classmates. The count is written to worldData before the list is built.
-        int num = Random.Range(18, 22);
-        MonoSingleton<GameManager>.Instance.worldData.classmate_count = num;
-        ClassmatesData classmatesData = new ClassmatesData(num);
-        for (; i < num; i++)
+        int classmateCount = Random.Range(18, 22);
+        MonoSingleton<GameManager>.Instance.worldData.classmate_count = classmateCount;
+        ClassmatesData classmatesData = new ClassmatesData(classmateCount);
+        for (; i < classmateCount; i++)
         {
             if (Random.Range(0, 2) == 0)
                 classmatesData.classmates.Add(CharacterManager.PersonGen(SexEnum.boy));

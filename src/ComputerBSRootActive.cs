@@ -69,7 +69,7 @@ public class ComputerBSRootActive : MonoBehaviour
     {
         isbiaobai = false;
         send_text.text = "发送树洞...";
-        string[] biaobais = SourceManager.LoadShudong();
+        string[] shudongs = SourceManager.LoadShudong();
         int i = 0;
         float y = 0;
         // Unlike the confession layout, x stays 0 here instead of start_x.
@@ -79,7 +79,7 @@ public class ComputerBSRootActive : MonoBehaviour
             y += interval;
             pos.y = start_y - y;
             item.transform.localPosition = pos;
-            y += item.Show("树洞" + (i + 1) + "：" + biaobais[i]);
+            y += item.Show("树洞" + (i + 1) + "：" + shudongs[i]);
             i++;
         }
         

@@ -10,9 +10,9 @@ public class ComputerBSSinglerActive : MonoBehaviour
     private RectTransform text_rect;
     public ContentImmediate contentImmediate;
     
-    public float Show(string sss)
+    public float Show(string message)
     {
-        text.text = sss;
+        text.text = message;
         if(text_rect == null)
         {
             text_rect = text.GetComponent<RectTransform>();

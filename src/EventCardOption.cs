@@ -12,7 +12,7 @@ public class EventCardOption : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     public EventOptionTipActive eventOptionTipActive;
 
-    string ss;
+    string tip;
     Coroutine coroutineTip;
 
     /// <summary>
@@ -21,31 +21,31 @@ public class EventCardOption : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     public void Show(string optionText, int option_id)
     {
         text.text = string.Empty;
-        ss = "无特殊提示";
+        tip = "无特殊提示";
         if (option_id == 1)
         {
             text.text = "<color=red>(意志力)</color>";
-            ss = "<color=red>概率成功,需要进行意志力检定</color>";
+            tip = "<color=red>概率成功,需要进行意志力检定</color>";
         }
         if (option_id == 2)
         {
             text.text = "<color=#66ccff>(演讲)</color>";
-            ss = "<color=#66ccff>概率成功,需要进行演讲能力检定</color>";
+            tip = "<color=#66ccff>概率成功,需要进行演讲能力检定</color>";
         }
         if (option_id == 3)
         {
             text.text = "<color=red>(幸运)</color>";
-            ss = "<color=red>进行幸运检定,造成不同结果</color>";
+            tip = "<color=red>进行幸运检定,造成不同结果</color>";
         }
         if (option_id == 4)
         {
             text.text = "<color=red>(危险)</color>";
-            ss = "<color=red>充满着危险的选择,不过危险也往往伴随着机遇</color>";
+            tip = "<color=red>充满着危险的选择,不过危险也往往伴随着机遇</color>";
         }
         if (option_id == 5)
         {
             text.text = "<color=gray>(弹幕)</color>";
-            ss = "<color=gray></color>";
+            tip = "<color=gray></color>";
         }
 
         text.text += optionText;
@@ -69,7 +69,7 @@ public class EventCardOption : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     private IEnumerator TipsTiming()
     {
         yield return new WaitForSeconds(1f);
-        eventOptionTipActive.Show(ss);
+        eventOptionTipActive.Show(tip);
     }
     public virtual void OnPointerUp(PointerEventData e)
     {

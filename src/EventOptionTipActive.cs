@@ -5,9 +5,9 @@ public class EventOptionTipActive : MonoBehaviour
 {
     public Text text;
 
-    public void Show(string ss)
+    public void Show(string tip)
     {
-        text.text = ss;
+        text.text = tip;
         StopAllCoroutines();
         StartCoroutine(ShowCor());
     }

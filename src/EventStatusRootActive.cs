@@ -33,16 +33,16 @@ public class EventStatusRootActive : MonoBehaviour
         index++;
     }
 
-    public void AddStatus(GameObject obj)
+    public void AddStatus(GameObject icon)
     {
         if (null == gameObjects)
         {
             gameObjects = new List<GameObject>();
         }
-        gameObjects.Add(obj);
+        gameObjects.Add(icon);
 
-        obj.transform.SetParent(transforms[index]);
-        StartCoroutine(AddStatusCor(obj.transform));
+        icon.transform.SetParent(transforms[index]);
+        StartCoroutine(AddStatusCor(icon.transform));
         index++;
     }
 
