@@ -128,8 +128,8 @@ public class ChatPersonRootActive : MonoBehaviour
         personDatas = MonoSingleton<GameManager>.Instance.worldData.personDatas;
         // Content height is one row plus one interval per person, e.g. 10 people at a 100 interval
         // with 90 high rows give 1090.
-        float tmp = chatPersonHeight + interval * personDatas.Count;
-        content.sizeDelta = new Vector2(content.sizeDelta.x, tmp);
+        float content_height = chatPersonHeight + interval * personDatas.Count;
+        content.sizeDelta = new Vector2(content.sizeDelta.x, content_height);
         if (!isInit)
         {
             isInit = true;

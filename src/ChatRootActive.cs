@@ -67,13 +67,13 @@ public class ChatRootActive : MonoBehaviour
 
     private void AddChatHandle(PersonData personData,string text)
     {
-        GameObject tmp = Instantiate(LeftChatPrefeb,content);
-        ChatSingleActive single = tmp.GetComponent<ChatSingleActive>();
+        GameObject bubble = Instantiate(LeftChatPrefeb,content);
+        ChatSingleActive single = bubble.GetComponent<ChatSingleActive>();
         single.Show(text, personData);
         float height = single.HeightCalc();
         // Each bubble is placed below the running height, so cur_height must return to 0 whenever
         // bubbles are cleared; Close resets it.
-        tmp.transform.localPosition = new Vector3(0, start_y - cur_height - interval, 0);
+        bubble.transform.localPosition = new Vector3(0, start_y - cur_height - interval, 0);
         cur_height += interval + height;
         // Layout is forced so that size changes take effect before the scroll coroutine reads the
         // normalized position.
@@ -103,11 +103,11 @@ public class ChatRootActive : MonoBehaviour
             playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
         }
        
-        GameObject tmp = Instantiate(RightChatPrefeb, content);
-        ChatSingleActive single = tmp.GetComponent<ChatSingleActive>();
+        GameObject bubble = Instantiate(RightChatPrefeb, content);
+        ChatSingleActive single = bubble.GetComponent<ChatSingleActive>();
         single.Show(text, playerInfo);
         float height = single.HeightCalc();
-        tmp.transform.localPosition = new Vector3(0, start_y - cur_height, 0);
+        bubble.transform.localPosition = new Vector3(0, start_y - cur_height, 0);
         cur_height += interval + height;
         Canvas.ForceUpdateCanvases();
         content.sizeDelta = new Vector2(content.sizeDelta.x, cur_height + interval *2);
@@ -181,9 +181,9 @@ public class ChatRootActive : MonoBehaviour
         {
             chatSingleActives = new List<ChatSingleActive>();
         }
-        foreach(ChatSingleActive tmp in chatSingleActives)
+        foreach(ChatSingleActive single in chatSingleActives)
         {
-            Destroy(tmp.gameObject);
+            Destroy(single.gameObject);
         }
         
         chatSingleActives.Clear();

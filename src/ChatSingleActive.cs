@@ -17,8 +17,8 @@ public class ChatSingleActive : MonoBehaviour
     public void Show(string text, PersonData personData)
     {
         wenben.text = text;
-        Vector2 tmp = contentImmediate.GetPreferredSize();
-        text_image_rect.sizeDelta = new Vector2(tmp.x+20, tmp.y+20);
+        Vector2 size = contentImmediate.GetPreferredSize();
+        text_image_rect.sizeDelta = new Vector2(size.x+20, size.y+20);
         personShowActive.Show(personData);
         
     }
@@ -26,8 +26,8 @@ public class ChatSingleActive : MonoBehaviour
     public void Show(string text,PlayerInfo playerInfo)
     {
         wenben.text = text;
-        Vector2 tmp = contentImmediate.GetPreferredSize();
-        text_image_rect.sizeDelta = new Vector2(tmp.x + 20, tmp.y + 20);
+        Vector2 size = contentImmediate.GetPreferredSize();
+        text_image_rect.sizeDelta = new Vector2(size.x + 20, size.y + 20);
         personShowActive.Show(playerInfo);
     }
 
