@@ -35,7 +35,6 @@ public class ChatSingleActive : MonoBehaviour
     {
         // The height counts half the head image plus the bubble, e.g. a 60 high head and an 80
         // high bubble give 110.
-        float height = head_image_rect.rect.height / 2 + text_image_rect.rect.height;
-        return height;
+        return head_image_rect.rect.height / 2 + text_image_rect.rect.height;
     }
 }
