@@ -10,7 +10,7 @@ public class GoodManager : MonoSingleton<GoodManager>
     public bool UseGood(int gid)
     {
         bool isDelete = false;
-        bool flag = false;
+        bool found = false;
         PlayerGoodData playerGoodData = null;
         PlayerInfo player = GameManager.Instance.playerInfo;
         foreach (PlayerGoodData goodData in player.playerGoodDatas)
@@ -19,14 +19,14 @@ public class GoodManager : MonoSingleton<GoodManager>
             {
                 playerGoodData = goodData;
                 goodData.count--;//该道具使用一次
-                flag = true;
+                found = true;
                 if(goodData.count <= 0)//道具用完后移除
                     isDelete = true;
                 break;
             }
         }
 
-        if (gid == 0 && flag)//拖延症
+        if (gid == 0 && found)//拖延症
         {
             GoodsGetRootActive.Instance.ShowLazyingGood();//成功偷懒
         }
@@ -35,7 +35,7 @@ public class GoodManager : MonoSingleton<GoodManager>
         {
             player.playerGoodDatas.Remove(playerGoodData);
         }
-        return flag;
+        return found;
     }
 
 }

@@ -96,20 +96,20 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 		{
 			playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
 		}
-		bool flag = false;
+		bool found = false;
 		PlayerGoodData playerGoodData = null;
 		// Stacks onto an existing entry with the same gid; otherwise adds a new one.
-		foreach (PlayerGoodData playerGoodData2 in playerInfo.playerGoodDatas)
+		foreach (PlayerGoodData ownedGood in playerInfo.playerGoodDatas)
 		{
-			if (playerGoodData2.goodData.gid == gid)
+			if (ownedGood.goodData.gid == gid)
 			{
-				playerGoodData = playerGoodData2;
-				playerGoodData2.count += num;
-				flag = true;
+				playerGoodData = ownedGood;
+				ownedGood.count += num;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			playerGoodData = new PlayerGoodData(num, SourceManager.LoadGood(gid));
 			playerGoodData.count = num;
@@ -125,19 +125,19 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 		{
 			playerInfo = MonoSingleton<GameManager>.Instance.playerInfo;
 		}
-		bool flag = false;
+		bool found = false;
 		PlayerGoodData playerGoodData = null;
-		foreach (PlayerGoodData playerGoodData2 in playerInfo.playerGoodDatas)
+		foreach (PlayerGoodData ownedGood in playerInfo.playerGoodDatas)
 		{
-			if (playerGoodData2.goodData.gid == goodData.gid)
+			if (ownedGood.goodData.gid == goodData.gid)
 			{
-				playerGoodData = playerGoodData2;
-				playerGoodData2.count += num;
-				flag = true;
+				playerGoodData = ownedGood;
+				ownedGood.count += num;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			playerGoodData = new PlayerGoodData(num, goodData);
 			playerInfo.playerGoodDatas.Add(playerGoodData);
