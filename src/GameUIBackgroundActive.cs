@@ -34,15 +34,15 @@ public class GameUIBackgroundActive : MonoBehaviour
     {
         // Tap i drops by add_f[i]·0.2 per step. The loop ends when tap 3 (0.06 per step) reaches 0
         // after 17 steps, so faster taps are already negative by then.
-        float[] ff = { 1, 1,1,1,1,1,1,1,1,1 };
+        float[] taps = { 1, 1,1,1,1,1,1,1,1,1 };
         while (true)
         {
-            for (int a = 0; a < ff.Length; a++)
+            for (int a = 0; a < taps.Length; a++)
             {
-                ff[a] -= add_f[a] * 0.2f;
+                taps[a] -= add_f[a] * 0.2f;
             }
-            material.SetFloatArray("_Taps", ff);
-            if (ff[3] <= 0)
+            material.SetFloatArray("_Taps", taps);
+            if (taps[3] <= 0)
                 break;
             yield return new WaitForSeconds(0.02f);
         }

@@ -149,9 +149,9 @@ public class GatherRootActive : MonoBehaviour
         sa += va;
         // The floating number appears in a randomly chosen slot. For example, answers worth 20 and
         // 30 move the slider to 20 and then to 50.
-        int ss = Random.Range(0, gatherImageActives.Length);
-        gatherImageActives[ss].gameObject.SetActive(true);
-        gatherImageActives[ss].Show(va.ToString());
+        int slot = Random.Range(0, gatherImageActives.Length);
+        gatherImageActives[slot].gameObject.SetActive(true);
+        gatherImageActives[slot].Show(va.ToString());
         gatherSliderActive.Show(sa);
     }
 }

@@ -24,12 +24,12 @@ public class GatherTimeActive : MonoBehaviour
     }
     IEnumerator ShowCor()
     {
-        bool ff = true;
+        bool showColon = true;
         // This loop runs until the coroutine is stopped or the object is disabled. Show stops the
         // previous loop before starting a new one.
         while (true)
         {
-            if (ff)
+            if (showColon)
             {
                 text2.text = ":";
             }
@@ -37,7 +37,7 @@ public class GatherTimeActive : MonoBehaviour
             {
                 text2.text = string.Empty;
             }
-            ff = !ff;
+            showColon = !showColon;
             yield return new WaitForSeconds(1);
         }
     }
