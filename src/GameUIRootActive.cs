@@ -38,12 +38,12 @@ public class GameUIRootActive : MonoBehaviour
 	public void ExitCharaterMade()
 	{
 		characterMadeRootActive.Restore();
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 	}
 
 	private void Show(System.Action action)
 	{
-		MonoSingleton<UIManager>.Instance.gameTransitActive.gameObject.SetActive(value: true);
+		MonoSingleton<UIManager>.Instance.gameTransitActive.gameObject.SetActive(true);
 		MonoSingleton<UIManager>.Instance.gameTransitActive.Show(1, action);
 	}
 }
