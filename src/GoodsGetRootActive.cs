@@ -115,8 +115,7 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 			playerGoodData.count = num;
 			playerInfo.playerGoodDatas.Add(playerGoodData);
 		}
-		GetGoodsMessageData getGoodsMessageData = new GetGoodsMessageData(playerGoodData.goodData.name, playerGoodData.goodData.image_id, num);
-		ShowGetMessage(getGoodsMessageData);
+		ShowGetMessage(new GetGoodsMessageData(playerGoodData.goodData.name, playerGoodData.goodData.image_id, num));
 	}
 
 	public void AddGoods(GoodData goodData, int num)
@@ -145,8 +144,7 @@ public class GoodsGetRootActive : MonoSingleton<GoodsGetRootActive>
 		// The effect applies again for every item added, even when it stacks onto an existing
 		// entry.
 		GoodHandle(goodData.gid);
-		GetGoodsMessageData getGoodsMessageData = new GetGoodsMessageData(playerGoodData.goodData.name, playerGoodData.goodData.image_id, num);
-		ShowGetMessage(getGoodsMessageData);
+		ShowGetMessage(new GetGoodsMessageData(playerGoodData.goodData.name, playerGoodData.goodData.image_id, num));
 	}
 
 	public void ShowTorbeliaGood()
