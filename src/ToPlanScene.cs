@@ -21,7 +21,7 @@ public class ToPlanScene : MonoBehaviour
 	private void Start()
 	{
 		// Remembered resting position; CloseCor returns here.
-		pos = base.transform.localPosition;
+		pos = transform.localPosition;
 	}
 
 	public void OnClick()
@@ -46,19 +46,19 @@ public class ToPlanScene : MonoBehaviour
 		isShow = true;
 		image.gameObject.SetActive(value: false);
 		sceneRootActive.mask.SetActive(value: true);
-		base.transform.SetParent(sceneRootActive.top.transform);
+		transform.SetParent(sceneRootActive.top.transform);
 		Vector3 star = new Vector3(7.5f, 7.5f, 7.5f);
 		// Stops as soon as either position or scale is within 1 of its target, because the loop
 		// needs both to stay far to continue.
-		while (Vector3.Distance(base.transform.localPosition, Vector3.zero) > 1f && Vector3.Distance(base.transform.localScale, star) > 1f)
+		while (Vector3.Distance(transform.localPosition, Vector3.zero) > 1f && Vector3.Distance(transform.localScale, star) > 1f)
 		{
-			base.transform.localPosition = Vector3.Lerp(base.transform.localPosition, Vector3.zero, 0.4f);
-			base.transform.localScale = Vector3.Lerp(base.transform.localScale, star, 0.3f);
+			transform.localPosition = Vector3.Lerp(transform.localPosition, Vector3.zero, 0.4f);
+			transform.localScale = Vector3.Lerp(transform.localScale, star, 0.3f);
 			yield return new WaitForSeconds(0.02f);
 		}
 		// Both are snapped here, since the loop may end on either one.
-		base.transform.localPosition = Vector3.zero;
-		base.transform.localScale = star;
+		transform.localPosition = Vector3.zero;
+		transform.localScale = star;
 		planRootActive.Show(MonoSingleton<GameManager>.Instance.worldData);
 	}
 
@@ -70,19 +70,19 @@ public class ToPlanScene : MonoBehaviour
 	private IEnumerator CloseCor()
 	{
 		sceneRootActive.mask.SetActive(value: false);
-		base.transform.SetParent(sceneRootActive.root.transform);
+		transform.SetParent(sceneRootActive.root.transform);
 		image.gameObject.SetActive(value: true);
 		Vector3 tar = new Vector3(1f, 1f, 1f);
 		// Like ShowCor, the loop ends when either distance drops to 1 or below; scale and position
 		// are then snapped below.
-		while (Vector3.Distance(base.transform.localPosition, pos) > 1f && Vector3.Distance(base.transform.localScale, tar) > 1f)
+		while (Vector3.Distance(transform.localPosition, pos) > 1f && Vector3.Distance(transform.localScale, tar) > 1f)
 		{
-			base.transform.localPosition = Vector3.Lerp(base.transform.localPosition, pos, 0.5f);
-			base.transform.localScale = Vector3.Lerp(base.transform.localScale, tar, 0.5f);
+			transform.localPosition = Vector3.Lerp(transform.localPosition, pos, 0.5f);
+			transform.localScale = Vector3.Lerp(transform.localScale, tar, 0.5f);
 			yield return new WaitForSeconds(0.02f);
 		}
-		base.transform.localScale = new Vector3(1f, 1f, 1f);
-		base.transform.localPosition = pos;
+		transform.localScale = new Vector3(1f, 1f, 1f);
+		transform.localPosition = pos;
 		isShow = false;
 	}
 }

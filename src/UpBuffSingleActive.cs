@@ -12,7 +12,7 @@ public class UpBuffSingleActive : MonoBehaviour
 
 	public void Show(string ss, bool isDe)
 	{
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(value: true);
 		StopAllCoroutines();
 		StartCoroutine(ShowCor(ss, isDe));
 	}
@@ -47,7 +47,7 @@ public class UpBuffSingleActive : MonoBehaviour
 	public void DisShow()
 	{
 		text.text = string.Empty;
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(value: false);
 	}
 
 	private IEnumerator DisShowCor()

@@ -42,14 +42,14 @@ public class UpCommunityActive : MonoBehaviour
 
 	private IEnumerator ShowCor()
 	{
-		base.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
+		transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
 		Vector3 tar = new Vector3(1f, 1f, 1f);
 		// The loop stops within 1.05 and the scale then snaps to 1.
-		while (base.transform.localScale.x > 1.05f)
+		while (transform.localScale.x > 1.05f)
 		{
-			base.transform.localScale = Vector3.Lerp(base.transform.localScale, tar, 0.4f);
+			transform.localScale = Vector3.Lerp(transform.localScale, tar, 0.4f);
 			yield return new WaitForSeconds(0.02f);
 		}
-		base.transform.localScale = tar;
+		transform.localScale = tar;
 	}
 }
