@@ -22,7 +22,7 @@ public class SliderActive : MonoBehaviour
 	private IEnumerator FreshCor(int value)
 	{
 		text.text = value + "%";
-		while (Mathf.Abs(slider.value - (float)value) > 1f)
+		while (Mathf.Abs(slider.value - value) > 1f)
 		{
 			slider.value = Mathf.Lerp(slider.value, value, 0.2f);
 			yield return new WaitForSeconds(0.02f);

@@ -21,7 +21,7 @@ public class StatusSingleActive : MonoBehaviour
 	private IEnumerator ChangeStatus(int cur_num, int tar_num)
 	{
 		// Eases by 10% per step until within 0.4, then snaps to the target.
-		while (Mathf.Abs(slider.value - (float)tar_num) > 0.4f)
+		while (Mathf.Abs(slider.value - tar_num) > 0.4f)
 		{
 			slider.value = Mathf.Lerp(slider.value, tar_num, 0.1f);
 			yield return new WaitForSeconds(0.02f);

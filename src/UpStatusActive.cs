@@ -34,11 +34,11 @@ public class UpStatusActive : MonoBehaviour
 		while (true)
 		{
 			// Polls every 0.1 s, so a value set while this runs is still picked up.
-			if (curValue != (float)value)
+			if (curValue != value)
 			{
 				// Starts counting from the number shown, not from curValue.
 				curValue = int.Parse(text.text);
-				while (Mathf.Abs(curValue - (float)value) > 2f)
+				while (Mathf.Abs(curValue - value) > 2f)
 				{
 					while (text.transform.localScale.x < 1.04f)
 					{
