@@ -27,32 +27,32 @@ public class RuningManager : MonoSingleton<RuningManager>
         while (true)
         {
             int r = UnityEngine.Random.Range(0, 2);
-            GameObject obj = null;
+            GameObject enemy = null;
             if (r == 0)
             {
                 int c = UnityEngine.Random.Range(0, 2);
                 if (c == 0)
                 {
-                    obj = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_down_1, background.transform);
+                    enemy = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_down_1, background.transform);
                 }
                 else
                 {
-                    obj = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_down_line, background.transform);
+                    enemy = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_down_line, background.transform);
                 }
-                obj.transform.localPosition = start_trs_down.localPosition;
+                enemy.transform.localPosition = start_trs_down.localPosition;
             }
             if (r == 1)
             {
                 int c = UnityEngine.Random.Range(0, 2);
                 if (c == 0)
                 {
-                    obj = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_up_1, background.transform);
-                    obj.transform.localPosition = start_trs_up.localPosition;
+                    enemy = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_up_1, background.transform);
+                    enemy.transform.localPosition = start_trs_up.localPosition;
                 }
                 else
                 {
-                    obj = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_up_line, background.transform);
-                    obj.transform.localPosition = start_trs_mid.localPosition;
+                    enemy = MonoSingleton<ObjectPool>.Instance.InstanceObject(enemy_up_line, background.transform);
+                    enemy.transform.localPosition = start_trs_mid.localPosition;
                 }
             }
 

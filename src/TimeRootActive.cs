@@ -94,17 +94,17 @@ public class TimeRootActive : MonoBehaviour
 		yield return new WaitForSeconds(event_time);
 	}
 
-	public void ChangeSpeed(int num)
+	public void ChangeSpeed(int speed)
 	{
-		if (num == 1)
+		if (speed == 1)
 		{
 			event_time = 1;
 		}
-		if (num == 2)
+		if (speed == 2)
 		{
 			event_time = 2;
 		}
-		if (num == 3)
+		if (speed == 3)
 		{
 			event_time = 3;
 		}

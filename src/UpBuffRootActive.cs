@@ -15,13 +15,13 @@ public class UpBuffRootActive : MonoBehaviour
 	/// </summary>
 	public void Fresh(List<BuffData> buffDatas)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (BuffData buffData in buffDatas)
 		{
-			upBuffSingleActives[num].Show(buffData.buffName, buffData.isDe);
-			num++;
+			upBuffSingleActives[index].Show(buffData.buffName, buffData.isDe);
+			index++;
 		}
-		for (int i = num; i < upBuffSingleActives.Length; i++)
+		for (int i = index; i < upBuffSingleActives.Length; i++)
 		{
 			upBuffSingleActives[i].DisShow();
 		}
