@@ -33,13 +33,13 @@ public class TimeRootActive : MonoBehaviour
 	{
 		if (MonoSingleton<ChatManager>.Instance.have_chat)
 		{
-			chat_message_text.gameObject.SetActive(value: true);
+			chat_message_text.gameObject.SetActive(true);
 		}
 		else
 		{
-			chat_message_text.gameObject.SetActive(value: false);
+			chat_message_text.gameObject.SetActive(false);
 		}
-		root.SetActive(value: true);
+		root.SetActive(true);
 	}
 
 	/// <summary>
@@ -49,13 +49,13 @@ public class TimeRootActive : MonoBehaviour
 	{
 		if (MonoSingleton<ChatManager>.Instance.have_chat)
 		{
-			chat_message_text.gameObject.SetActive(value: true);
+			chat_message_text.gameObject.SetActive(true);
 		}
 		else
 		{
-			chat_message_text.gameObject.SetActive(value: false);
+			chat_message_text.gameObject.SetActive(false);
 		}
-		root.SetActive(value: true);
+		root.SetActive(true);
 		root.transform.localScale = Vector3.zero;
 		Vector3 tar = new Vector3(1.1f, 1.1f, 1.1f);
 		// Scale starts at zero and only grows while x is under 1, so this phase ends just past 1
@@ -81,12 +81,12 @@ public class TimeRootActive : MonoBehaviour
 		// hidden root.
 		StopAllCoroutines();
 		sceneCalendarActive.Close();
-		root.SetActive(value: false);
+		root.SetActive(false);
 	}
 
 	public void TimeGo()
 	{
-		root.SetActive(value: true);
+		root.SetActive(true);
 	}
 
 	private IEnumerator TimeGoCor()

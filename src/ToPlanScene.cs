@@ -26,7 +26,7 @@ public class ToPlanScene : MonoBehaviour
 
 	public void OnClick()
 	{
-		planRootActive.gameObject.SetActive(value: true);
+		planRootActive.gameObject.SetActive(true);
 		planRootActive.Show(MonoSingleton<GameManager>.Instance.worldData);
 	}
 
@@ -44,8 +44,8 @@ public class ToPlanScene : MonoBehaviour
 	private IEnumerator ShowCor()
 	{
 		isShow = true;
-		image.gameObject.SetActive(value: false);
-		sceneRootActive.mask.SetActive(value: true);
+		image.gameObject.SetActive(false);
+		sceneRootActive.mask.SetActive(true);
 		transform.SetParent(sceneRootActive.top.transform);
 		Vector3 star = new Vector3(7.5f, 7.5f, 7.5f);
 		// Stops as soon as either position or scale is within 1 of its target, because the loop
@@ -69,9 +69,9 @@ public class ToPlanScene : MonoBehaviour
 
 	private IEnumerator CloseCor()
 	{
-		sceneRootActive.mask.SetActive(value: false);
+		sceneRootActive.mask.SetActive(false);
 		transform.SetParent(sceneRootActive.root.transform);
-		image.gameObject.SetActive(value: true);
+		image.gameObject.SetActive(true);
 		Vector3 tar = new Vector3(1f, 1f, 1f);
 		// Like ShowCor, the loop ends when either distance drops to 1 or below; scale and position
 		// are then snapped below.

@@ -12,7 +12,7 @@ public class UpBuffSingleActive : MonoBehaviour
 
 	public void Show(string ss, bool isDe)
 	{
-		gameObject.SetActive(value: true);
+		gameObject.SetActive(true);
 		StopAllCoroutines();
 		StartCoroutine(ShowCor(ss, isDe));
 	}
@@ -47,7 +47,7 @@ public class UpBuffSingleActive : MonoBehaviour
 	public void DisShow()
 	{
 		text.text = string.Empty;
-		gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 	}
 
 	private IEnumerator DisShowCor()

@@ -15,7 +15,7 @@ public class UpCommunityActive : MonoBehaviour
 	{
 		if (communityData == null)
 		{
-			image.gameObject.SetActive(value: false);
+			image.gameObject.SetActive(false);
 			text.text = string.Empty;
 			return;
 		}
@@ -34,7 +34,7 @@ public class UpCommunityActive : MonoBehaviour
 			text.text = communityData.communityName + " " + communityData.playerIdentify;
 		}
 		image.sprite = SourceManager.LoadCommunity(communityData.communityName);
-		image.gameObject.SetActive(value: true);
+		image.gameObject.SetActive(true);
 		// Earlier scale coroutines are not stopped, so a quick second call can leave two of them
 		// running.
 		StartCoroutine(ShowCor());

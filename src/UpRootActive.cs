@@ -71,11 +71,11 @@ public class UpRootActive : MonoSingleton<UpRootActive>
 	{
 		if (isShow)
 		{
-			green_point.gameObject.SetActive(value: true);
+			green_point.gameObject.SetActive(true);
 		}
 		else
 		{
-			green_point.gameObject.SetActive(value: false);
+			green_point.gameObject.SetActive(false);
 		}
 	}
 
@@ -98,11 +98,11 @@ public class UpRootActive : MonoSingleton<UpRootActive>
 		// plain member.
 		if (playerInfo.identity == "班长" || (playerInfo.communityData != null && playerInfo.communityData.playerIdentify != "部员"))
 		{
-			add_huodong.SetActive(value: true);
+			add_huodong.SetActive(true);
 		}
 		else
 		{
-			add_huodong.SetActive(value: false);
+			add_huodong.SetActive(false);
 		}
 	}
 
@@ -179,14 +179,14 @@ public class UpRootActive : MonoSingleton<UpRootActive>
 			upImageRect.sizeDelta = Vector2.Lerp(upImageRect.sizeDelta, tar, 0.4f);
 			yield return new WaitForSeconds(0.02f);
 		}
-		root1.SetActive(value: true);
+		root1.SetActive(true);
 		upImageRect.sizeDelta = tar;
 	}
 
 	private IEnumerator DisOpenCor()
 	{
 		// root1 is hidden before shrinking so its content is not squeezed.
-		root1.SetActive(value: false);
+		root1.SetActive(false);
 		Vector2 tar = new Vector2(upImageRect.sizeDelta.x, upImageY);
 		while (Vector2.Distance(tar, upImageRect.sizeDelta) > 1f)
 		{
