@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public class BarraeEnemyActive:MonoBehaviour
-{
-}
-
-
 /// <summary>
 /// Spread-fire enemy: enters to y 300, then fires one bullet per bullet_dirs entry every interval.
 /// </summary>
