@@ -129,7 +129,7 @@ public class BarrageEXuanzeActive : BarrageEnemyActive
         }
     }
 
-    #region ×´Ì¬¼ì²â
+    #region 状态检测
     private void OnDemage()
     {
         // Below zero HP it is already dying, so a second hit before the deferred Destroy does
@@ -152,7 +152,7 @@ public class BarrageEXuanzeActive : BarrageEnemyActive
     }
     #endregion
 
-    #region ¹¥»÷
+    #region 攻击
     private void Atk()
     {
         if (playerTrs == null)

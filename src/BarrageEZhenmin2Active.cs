@@ -99,7 +99,7 @@ public class BarrageEZhenmin2Active : BarrageEnemyActive
         }
     }
 
-    #region ×´Ì¬¼ì²â
+    #region 状态检测
     private void OnDemage()
     {
         // Below zero HP it is already dying, so a second hit before the deferred Destroy does
@@ -120,7 +120,7 @@ public class BarrageEZhenmin2Active : BarrageEnemyActive
     }
     #endregion
 
-    #region ¹¥»÷
+    #region 攻击
 
     /// <summary>
     /// isAtking is never cleared, so the coroutine starts once and then loops for the life of the

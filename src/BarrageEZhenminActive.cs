@@ -85,7 +85,7 @@ public class BarrageEZhenminActive : BarrageEnemyActive
         }
     }
 
-    #region ×´Ì¬¼ì²â
+    #region 状态检测
     private void OnDemage()
     {
         // Below zero HP it is already dying, so a second hit before the deferred Destroy does
@@ -106,7 +106,7 @@ public class BarrageEZhenminActive : BarrageEnemyActive
     }
     #endregion
 
-    #region ¹¥»÷
+    #region 攻击
     /// <summary>
     /// Random.Range with int arguments excludes the upper bound, so i is 1 or 2. Only the spawn
     /// branch raises interval to 10 s, and it stays there for the rest of the fight.
